@@ -149,6 +149,9 @@ public class IAPManager : MonoBehaviour, IStoreListener {
   }
 
   public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason) {
+    if (objMainCamera == null) {
+      objMainCamera = GameObject.FindWithTag("MainCamera");
+    }
     objMainCamera.GetComponent<sShop>().updateBuyWindowResult_Fail();
   }
 }

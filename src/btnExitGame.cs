@@ -49,7 +49,10 @@ public class btnExitGame : MonoBehaviour
             return;
 
         // Returns to theme select for the current world.
-        Utility.sceneManager.Set(Utility.sceneManager.scentType.ThemaSelect, theData.m_stPuzzleForm.nCurWorld);
+        if (theData.m_stPuzzleForm.nCurWorld == theDef.DAILY_WORLD)
+            Utility.sceneManager.Set(Utility.sceneManager.scentType.DailyPuzzle);
+        else
+            Utility.sceneManager.Set(Utility.sceneManager.scentType.ThemaSelect, theData.m_stPuzzleForm.nCurWorld);
     }
 
     /// <summary>

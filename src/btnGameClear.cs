@@ -72,7 +72,7 @@ public class btnGameClear : MonoBehaviour
 
             // The popup's default text is kept for other languages. Only English overwrites it
             // here.
-            if (theData.gsOption_Language == theDef.Language.English)
+            if (theData.gsOption_Language == theDef.LanguageType.English)
             {
                 objUIRoot.transform.Find("main UI/GoldCubeBuyQ/Sprite/Sprite2/Label").GetComponent<UILabel>().text = "There is not enough gold dice. Are you sure you want to go to the shop?";
                 objUIRoot.transform.Find("main UI/GoldCubeBuyQ/Sprite/CancleBtn/Animation/Sprite/Label").GetComponent<UILabel>().text = "[b]Cancel";

@@ -82,7 +82,10 @@ public class btnGameOver : MonoBehaviour
     /// </summary>
     public void OnButtonGameGiveUp()
     {
-        Utility.sceneManager.Set(Utility.sceneManager.scentType.ThemaSelect, theData.m_stPuzzleForm.nCurWorld);
+        if (theData.m_stPuzzleForm.nCurWorld == theDef.DAILY_WORLD)
+            Utility.sceneManager.Set(Utility.sceneManager.scentType.DailyPuzzle);
+        else
+            Utility.sceneManager.Set(Utility.sceneManager.scentType.ThemaSelect, theData.m_stPuzzleForm.nCurWorld);
     }
 
     /// <summary>

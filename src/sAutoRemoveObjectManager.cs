@@ -25,7 +25,7 @@ public class sAutoRemoveObjectManager : MonoBehaviour {
     tranClearEffect = obj3DView.transform.Find("Effects").transform;
     tranMisstext = obj3DView.transform.Find("MissMessage").transform;
 
-    if (theData.gsOption_Language == Define.Language.KOR) {
+    if (theData.gsOption_Language == theDef.LanguageType.Korean) {
       obj_Hint_Shortage = Resources.Load("Prefabs/AutoRemove/Hint_Shortage") as GameObject;
       obj_Hint_NoneExist = Resources.Load("Prefabs/AutoRemove/Hint_NoneExist") as GameObject;
     }

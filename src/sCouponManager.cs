@@ -90,7 +90,7 @@ public class sCouponManager : MonoBehaviour
             // next confirm.
             if(m_fNoticeShowAccumulate > NOTICE_SHOWTIME)
             {
-                if (theData.gsOption_Language == LANGUAGE_TYPE.KOR)
+                if (theData.gsOption_Language == theDef.LanguageType.Korean)
                 {
                     transform.Find("Animation/Window/TextBox/Label").GetComponent<UILabel>().text = strNotice[0];
                 }
@@ -247,7 +247,7 @@ public class sCouponManager : MonoBehaviour
 
             if(state == ResultState.SUCCESS)
             {
-                if (theData.gsOption_Language == LANGUAGE_TYPE.KOR)
+                if (theData.gsOption_Language == theDef.LanguageType.Korean)
                 {
                     transform.Find("Animation/Window/TextBox/Label").GetComponent<UILabel>().text = string.Format(strNotice[((int)state)], gold, goldcube, hint);
                 }
@@ -260,7 +260,7 @@ public class sCouponManager : MonoBehaviour
 
             else
             {
-                if (theData.gsOption_Language == LANGUAGE_TYPE.KOR)
+                if (theData.gsOption_Language == theDef.LanguageType.Korean)
                 {
                     Debug.LogWarning("state = " + state);
                     transform.Find("Animation/Window/TextBox/Label").GetComponent<UILabel>().text = strNotice[((int)state)];

@@ -73,7 +73,7 @@ public class sDailyQuestManager : MonoBehaviour
 	/// </summary>
 	private void updateDailyUI_Text_Language()
 	{
-		if (theData.gsOption_Language == theDef.Language.Kor)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 			return;
 
 		this.objUIRoot.transform.Find ("main UI/DailyQuest/Animation/DailyQuest/Label").GetComponent<UILabel> ().text		= "Daily Quest";
@@ -91,7 +91,7 @@ public class sDailyQuestManager : MonoBehaviour
 		// D2 pads slot numbers to two digits, so 4 gives "Reward_04" and 10 gives "Reward_10".
 		string StringFormat	= "{0:D2}";
 
-		if (theData.gsOption_Language == theDef.Language.Kor)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 			return;
 
 		this.objUIRoot.transform.Find ("main UI/RewardEvent/Animation/RewardEvent/Label").GetComponent<UILabel> ().text	= "Ad Reward Event";
@@ -124,7 +124,7 @@ public class sDailyQuestManager : MonoBehaviour
         this.objDailyQuest.transform.Find("Quest_03/Info/Sprite/Count").GetComponent<UILabel>().text = nPuzzleClearCount > 2 ? "CLEAR" : nPuzzleClearCount.ToString() + " / 3";
         this.objDailyQuest.transform.Find("Quest_04/Info/Sprite/Count").GetComponent<UILabel>().text = nPuzzleClearCount > 4 ? "CLEAR" : nPuzzleClearCount.ToString() + " / 5";
         
-        if (theData.gsOption_Language == theDef.Language.Kor)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
             this.objDailyQuest.transform.Find("Quest_05/Info/Sprite/Count").GetComponent<UILabel>().text = theData.m_DailyQuest.isLeaderLook == true ? "CLEAR" : "미확인";
         else
             this.objDailyQuest.transform.Find("Quest_05/Info/Sprite/Count").GetComponent<UILabel>().text = theData.m_DailyQuest.isLeaderLook == true ? "CLEAR" : "X";

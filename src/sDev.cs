@@ -6,7 +6,7 @@ public class sDev : MonoBehaviour {
 	void Start ()
     {
 		// Korean keeps the scene's text. Every other language gets English credits.
-		if (theData.gsOption_Language == theDef.Language.Kor)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 			return;
 
 		// Path strings must match the hierarchy names character for character, including

@@ -18,7 +18,7 @@ public class sExitWindow : MonoBehaviour
 			strPath = "Anchor/";
 
 		// "[b]" is NGUI bold markup and is kept in both languages.
-		if (theData.gsOption_Language == theDef.Language.Kor) {
+		if (theData.gsOption_Language == theDef.LanguageType.Korean) {
 			this.transform.Find (strPath + strPrefixText_Label).GetComponent<UILabel> ().text		= "일시정지";
 			this.transform.Find (strPath + strPrefixText_Return).GetComponent<UILabel> ().text		= "[b]돌아가기";
 			this.transform.Find (strPath + strPrefixText_Exit).GetComponent<UILabel> ().text		= "[b]종 료";

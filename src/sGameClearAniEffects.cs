@@ -37,7 +37,7 @@ public class sGameClearAniEffects : MonoBehaviour {
     }
     public void Active_OpenArrowEffect()
     {
-        if (theData.gsOption_Language == theDef.Language.Korea) {
+        if (theData.gsOption_Language == theDef.LanguageType.Korean) {
             objUIRoot.transform.Find("main UI/ResultSceneEnter_Kor").gameObject.SetActive(true);
         }else {
             objUIRoot.transform.Find("main UI/ResultSceneEnter_Eng").gameObject.SetActive(true);
@@ -51,7 +51,7 @@ public class sGameClearAniEffects : MonoBehaviour {
 
         // The same language check as on show decides which label to hide, so changing the language
         // while it is shown leaves the other label visible.
-        if (theData.gsOption_Language == theDef.Language.Korea) {
+        if (theData.gsOption_Language == theDef.LanguageType.Korean) {
             objUIRoot.transform.Find("main UI/ResultSceneEnter_Kor").gameObject.SetActive(false);
         }else {
             objUIRoot.transform.Find("main UI/ResultSceneEnter_Eng").gameObject.SetActive(false);

@@ -31,7 +31,7 @@ public class sGameOver : MonoBehaviour
 		
 		// For Korean, the labels keep the text set on the window in the scene. Only other
 		// languages get the English overrides below.
-		if (theData.gsOption_Language == theData.Language.KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 			return;
 
 		transform.Find("Animation/Title/Label").GetComponent<UILabel>().text						= "[b]TIME OVER";
@@ -127,7 +127,10 @@ public class sGameOver : MonoBehaviour
 	public void OnButtonGameGiveUp()
     {
 		//  테마선택화면으로 이동
-		Utility.sceneManager.Set(Utility.sceneManager.scentType.ThemaSelect, theData.m_stPuzzleForm.nCurWorld);
+		if (theData.m_stPuzzleForm.nCurWorld == theDef.DAILY_WORLD)
+			Utility.sceneManager.Set(Utility.sceneManager.scentType.DailyPuzzle);
+		else
+			Utility.sceneManager.Set(Utility.sceneManager.scentType.ThemaSelect, theData.m_stPuzzleForm.nCurWorld);
 	}
 	
 	/***********************************************************

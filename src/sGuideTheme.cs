@@ -12,7 +12,7 @@ public class sGuideTheme : MonoBehaviour
 	{
 		// For Korean, the overlay keeps the Korean text set on it in the scene, so nothing is
 		// assigned.
-		if(theData.gsOption_Language == theData.Language.KOREA)
+		if(theData.gsOption_Language == theDef.LanguageType.Korean)
 			return;
 
 		//  Thema_Choice/Label                                                          선택된 테마

@@ -12,7 +12,7 @@ public class sGuideThemePractice : MonoBehaviour
 	{
 		// Korean keeps the text set on the overlay in the scene. Only the English labels below are
 		// assigned.
-		if(theData.gsOption_Language == theData.Language.KOREA)
+		if(theData.gsOption_Language == theDef.LanguageType.Korean)
 			return;
 
 		//  Thema_Choice/Label                                                          선택된 테마

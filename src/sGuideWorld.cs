@@ -14,7 +14,7 @@ public class sGuideWorld : MonoBehaviour
 
 		// Both language branches write the same set of label paths. A label added to one branch
 		// must also be added to the other.
-		if(theData.gsOption_Language == theData.Language.KOREA)
+		if(theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			//  World_Choice/Label                                                      선택된 World
 			transform.Find("World_Choice/Label").GetComponent<UILabel>().text										= "선택된 월드";

@@ -135,13 +135,13 @@ public class sMainGameAniEffects : MonoBehaviour
 
         // The language is read once here. If the setting changes later, the cached Animators still
         // point at the objects chosen now.
-        if ( theData.gsOption_Language == LanguageOption.KOR )
+        if ( theData.gsOption_Language == theDef.LanguageType.Korean )
             m_AnimatorSurfaceClear = objUIRoot.transform.Find("main UI/GameInfoEffects/SurfaceClear_Kor/Animation").GetComponent<Animator>();
         else
             m_AnimatorSurfaceClear = objUIRoot.transform.Find("main UI/GameInfoEffects/SurfaceClear_Eng/Animation").GetComponent<Animator>();
 
 
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
             m_AnimatorPuzzleClear = objUIRoot.transform.Find("main UI/GameInfoEffects/PuzzleClear_Kor/Animation").GetComponent<Animator>();
         else
             m_AnimatorPuzzleClear = objUIRoot.transform.Find("main UI/GameInfoEffects/PuzzleClear_Eng/Animation").GetComponent<Animator>();
@@ -212,7 +212,7 @@ public class sMainGameAniEffects : MonoBehaviour
     /// </summary>
     public void Active_SurfaceClear()
     {
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
             objUIRoot.transform.Find("main UI/GameInfoEffects/SurfaceClear_Kor").gameObject.SetActive(true);
             m_AnimatorSurfaceClear.Play("SurfaceClear");
@@ -235,7 +235,7 @@ public class sMainGameAniEffects : MonoBehaviour
     {
         // The object is made active first because an Animator on an inactive object does not play.
         // The Idle reset below would otherwise not apply before hiding.
-        if (theData.gsOption_Language == LanguageOption.KOR )
+        if (theData.gsOption_Language == theDef.LanguageType.Korean )
             objUIRoot.transform.Find("main UI/GameInfoEffects/SurfaceClear_Kor").gameObject.SetActive(true);
         else
             objUIRoot.transform.Find("main UI/GameInfoEffects/SurfaceClear_Eng").gameObject.SetActive(true);
@@ -246,7 +246,7 @@ public class sMainGameAniEffects : MonoBehaviour
 
         // Hidden only after the Animator is set back to Idle, so the next Active_ starts from a
         // reset pose.
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
             objUIRoot.transform.Find("main UI/GameInfoEffects/SurfaceClear_Kor").gameObject.SetActive(false);
         else
             objUIRoot.transform.Find("main UI/GameInfoEffects/SurfaceClear_Eng").gameObject.SetActive(false);
@@ -272,7 +272,7 @@ public class sMainGameAniEffects : MonoBehaviour
     {
         // Logged as warnings on every start and stop, including the forced stop in Start.
         Debug.LogWarning("Active_GameStart");
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
             objUIRoot.transform.Find("main UI/GameInfoEffects/GameStart_Kor").gameObject.SetActive(true);
         else
             objUIRoot.transform.Find("main UI/GameInfoEffects/GameStart_Eng").gameObject.SetActive(true);
@@ -286,14 +286,14 @@ public class sMainGameAniEffects : MonoBehaviour
     {
         Debug.LogWarning("Deactive_GameStart");
         // Same show-then-hide order as Deactive_SurfaceClear. No Animator is reset here, though.
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
             objUIRoot.transform.Find("main UI/GameInfoEffects/GameStart_Kor").gameObject.SetActive(true);
         else
             objUIRoot.transform.Find("main UI/GameInfoEffects/GameStart_Eng").gameObject.SetActive(true);
 
         m_stGameStart.isActive = false;
 
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
             objUIRoot.transform.Find("main UI/GameInfoEffects/GameStart_Kor").gameObject.SetActive(false);
         else
             objUIRoot.transform.Find("main UI/GameInfoEffects/GameStart_Eng").gameObject.SetActive(false);
@@ -314,7 +314,7 @@ public class sMainGameAniEffects : MonoBehaviour
 
     public void Active_PuzzleClear()
     {
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
             objUIRoot.transform.Find("main UI/GameInfoEffects/PuzzleClear_Kor").gameObject.SetActive(true);
         else
             objUIRoot.transform.Find("main UI/GameInfoEffects/PuzzleClear_Eng").gameObject.SetActive(true);
@@ -359,7 +359,7 @@ public class sMainGameAniEffects : MonoBehaviour
         }
 
         // Any view value outside the six faces shows nothing but still starts the timer.
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
             switch (curView)
             {
@@ -417,7 +417,7 @@ public class sMainGameAniEffects : MonoBehaviour
     {
         m_stPositionEffect.isActive = false;
 
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
             switch (curView)
             {
@@ -473,7 +473,7 @@ public class sMainGameAniEffects : MonoBehaviour
     /// </summary>
     public void Deactive_PositionAll()
     {
-        if (theData.gsOption_Language == LanguageOption.KOR)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
             objUIRoot.transform.Find("main UI/GameInfoEffects/Position_Kor/FrontSide").gameObject.SetActive(false);
             objUIRoot.transform.Find("main UI/GameInfoEffects/Position_Kor/BackSide").gameObject.SetActive(false);

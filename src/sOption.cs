@@ -25,7 +25,7 @@ public class sOption : MonoBehaviour
 	void UI_Text_Language ()
 	{
 		// The Korean branch is empty on purpose: the scene's own labels are the Korean text.
-		if (theData.gsOption_Language == theDef.Language.Korea) {
+		if (theData.gsOption_Language == theDef.LanguageType.Korean) {
 
 		} else {
 			objUIRoot.transform.Find ("main UI/OptionWindow/Anchor/OptionsIcons/SoundBtn/Animation/On/InfoLine/Label").GetComponent<UILabel>().text = "Effect";
@@ -132,7 +132,7 @@ public class sOption : MonoBehaviour
 		theData.gsIsOption_UseHandMode = isOn ? false : true;
 		// Called only from the in-game window, so GameMain is expected on the camera; the layout
 		// is redrawn right away with the current mark.
-		objMainCamera.GetComponent<GameMain> ().setCurrentUI (theData.gsIsOption_UseHandMode, CubeManager.gsCurrentCubeMark);
+		objMainCamera.GetComponent<GameMain> ().setCurrentQubeMarkCursorUIActive (theData.gsIsOption_UseHandMode, CubeManager.gsCurrentCubeMark);
 		
 		Debug.LogWarning ("save usehand = " + theData.gsIsOption_UseHandMode);
 

@@ -9,7 +9,7 @@ public class sPauseWindow : MonoBehaviour
 		// object lives is not reflected.
 		Debug.LogWarning ("sPauseWindow Start()");
 
-		if (theData.gsOption_Language == theDef.Language.Korea) {
+		if (theData.gsOption_Language == theDef.LanguageType.Korean) {
 			transform.Find ("Anchor/Sprite/Label").GetComponent<UILabel> ().text = "일시정지";
 			transform.Find ("Anchor/Window/PlayBtn/Animation/Sprite/Label").GetComponent<UILabel> ().text = "[b]게임으로 돌아가기";
 			transform.Find ("Anchor/Window/GiveUpBtn/Animation/Sprite/Label").GetComponent<UILabel> ().text = "[b]포기하기";

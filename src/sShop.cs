@@ -116,7 +116,7 @@ public class sShop : MonoBehaviour
 	public void updateBuyWindowQ () {
 		
 		objUIRoot.transform.Find ("main UI/BuyWindow").gameObject.SetActive (true);
-		if (theData.gsOption_Language == theDef.Language.Korea) {
+		if (theData.gsOption_Language == theDef.LanguageType.Korean) {
 			objUIRoot.transform.Find ("main UI/BuyWindow/Sprite/Sprite/Label_Info").GetComponent<UILabel> ().text = strShopListInfo [(int)m_ShopBuyType];
 		} else {
 			objUIRoot.transform.Find ("main UI/BuyWindow/Sprite/Sprite/Label_Info").GetComponent<UILabel> ().text = strShopListInfo_Eng [(int)m_ShopBuyType];
@@ -206,7 +206,7 @@ public class sShop : MonoBehaviour
 		
 		// The result window opens only after all grants and refreshes are done.
 		objUIRoot.transform.Find ("main UI/BuyWindowResult").gameObject.SetActive (true);
-		if (theData.gsOption_Language == theDef.Language.Korea) {
+		if (theData.gsOption_Language == theDef.LanguageType.Korean) {
 			objUIRoot.transform.Find ("main UI/BuyWindowResult/Sprite/Sprite/Label_Info").GetComponent<UILabel> ().text = strShopListBuySuccess [(int)m_ShopBuyType];
 			objUIRoot.transform.Find ("main UI/BuyWindowResult/Sprite/Sprite/Label").GetComponent<UILabel> ().text = "구매가 완료되었습니다.";
 			objUIRoot.transform.Find ("main UI/BuyWindowResult/Sprite/ConfirmBtn/Animation/Sprite/Label").GetComponent<UILabel> ().text = "확 인";
@@ -223,7 +223,7 @@ public class sShop : MonoBehaviour
 	/// </summary>
 	public void updateBuyWindowResult_Fail () {
 		objUIRoot.transform.Find ("main UI/BuyWindowResult").gameObject.SetActive (true);
-		if (theData.gsOption_Language == theDef.Language.Korea) {
+		if (theData.gsOption_Language == theDef.LanguageType.Korean) {
 			objUIRoot.transform.Find ("main UI/BuyWindowResult/Sprite/Sprite/Label_Info").GetComponent<UILabel> ().text = "구매에 실패하였습니다.";
 			objUIRoot.transform.Find ("main UI/BuyWindowResult/Sprite/Sprite/Label").GetComponent<UILabel> ().text = "다시 시도해주세요.";
 		} else {
@@ -246,7 +246,7 @@ public class sShop : MonoBehaviour
 	/// Runs once from Start; the Korean shop text is whatever the scene already holds.
 	/// </summary>
 	private void updateUI_Text_Language () {
-		if (theData.gsOption_Language == theDef.Language.Korea) {
+		if (theData.gsOption_Language == theDef.LanguageType.Korean) {
 		} else {
 			objUIRoot.transform.Find ("main UI/Shop/Anchor/Sprite/Label").GetComponent<UILabel> ().text = "SHOP";
 			objUIRoot.transform.Find ("main UI/Shop/Anchor/Sprite/1.Buy-GoldCube/Animation/Sprite/Label").GetComponent<UILabel> ().text = "Golden Dice x 5 Purchase";

@@ -82,7 +82,7 @@ public class sceneDailyPuzzle : MonoBehaviour
         updateUI_Text_Language();
 
         // The folder name is chosen before setBannerAD, which builds its object path from it.
-        if( theData.gsOption_Language == theDef.Lag_KOREAN )
+        if( theData.gsOption_Language == theDef.LanguageType.Korean )
             m_strBannerADFolder = "BannerAD_Kor";
         else
             m_strBannerADFolder = "BannerAD_Eng";
@@ -178,7 +178,7 @@ public class sceneDailyPuzzle : MonoBehaviour
         objUIRoot.transform.Find(strDailyPanelPath[1] + "/RewardBtn/Disable/Sprite/Label").GetComponent<UILabel>().text = theDef.DAILY_15_STAGE_REWARD_GOLD.ToString();
         objUIRoot.transform.Find(strDailyPanelPath[2] + "/RewardBtn/Disable/Sprite/Label").GetComponent<UILabel>().text = theDef.DAILY_20_STAGE_REWARD_GOLD.ToString();
 
-        if (theData.gsOption_Language == theDef.Lag_KOREAN)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
         }
         else
@@ -300,7 +300,7 @@ public class sceneDailyPuzzle : MonoBehaviour
         int nClear_Thema = theData.m_stPuzzleForm.stClearInfo.nThema;  
         int nClear_Stage = theData.m_stPuzzleForm.stClearInfo.nStage;           
 
-        if (theData.gsOption_Language == theDef.Lag_KOREAN)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
             objUIRoot.transform.Find("main UI/PuzzleClearBtn_Kor").gameObject.SetActive(true);
             // nClear_Thema is 1-based: 1 = easy reads strLevel_Kor[0], and 3 = hard reads index 2.

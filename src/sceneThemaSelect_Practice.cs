@@ -70,7 +70,7 @@ public class sceneThemaSelect_Practice : MonoBehaviour
 
         // Pick the banner folder before setBannerAD, which builds its path from
         // m_strBannerADFolder.
-        if (theData.gsOption_Language == theDef.LanguageType.Kor)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
             m_strBannerADFolder = "BannerAD_Kor";
         }
@@ -135,7 +135,7 @@ public class sceneThemaSelect_Practice : MonoBehaviour
     {
         string numberformat = "{0:D2}";
 
-        if (theData.gsOption_Language == theDef.LanguageType.Kor)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
             //Kor
         }
@@ -229,7 +229,7 @@ public class sceneThemaSelect_Practice : MonoBehaviour
                 objUIRoot.transform.Find("main UI/Panel-Puzzles/Grid/PuzzleStage" + string.Format(numberformat, stage + 1) + "/PuzzleBtn/Open/Cube/PuzzleBox").GetComponent<UISprite>().spriteName = Utility.CreateFileName.getCreateBlockDataFileName(0, 1, stage + 1);
                 // The cube name uses Korean only when the Korean option is set; every other
                 // language gets English.
-                objUIRoot.transform.Find("main UI/Panel-Puzzles/Grid/PuzzleStage" + string.Format(numberformat, stage + 1) + "/PuzzleBtn/Open/Sprite/Label").GetComponent<UILabel>().text = Utility.CreateFileName.getCubeName(0, 1, stage + 1, theData.gsOption_Language == theDef.LanguageType.Kor ? true : false);
+                objUIRoot.transform.Find("main UI/Panel-Puzzles/Grid/PuzzleStage" + string.Format(numberformat, stage + 1) + "/PuzzleBtn/Open/Sprite/Label").GetComponent<UILabel>().text = Utility.CreateFileName.getCubeName(0, 1, stage + 1, theData.gsOption_Language == theDef.LanguageType.Korean ? true : false);
             }
         }
 
@@ -261,7 +261,7 @@ public class sceneThemaSelect_Practice : MonoBehaviour
         int nThema = theData.m_stPuzzleForm.stClearInfo.nThema;
         int nStage = theData.m_stPuzzleForm.stClearInfo.nStage;
 
-        if (theData.gsOption_Language == theDef.LanguageType.Kor)
+        if (theData.gsOption_Language == theDef.LanguageType.Korean)
         {
             // Only the panel for the current language is opened; the rotation check looks at both.
             objUIRoot.transform.Find("main UI/PuzzleClearBtn_Kor").gameObject.SetActive(true);

@@ -117,7 +117,7 @@ public class sceneTitle : MonoBehaviour
 		#region language
 		// Each popup and banner exists once per language in the UI tree. These folder names pick
 		// the copy that later Find calls use.
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			m_strDataBackUpFolder = "DataBackUp_Kor";
 		}
@@ -126,7 +126,7 @@ public class sceneTitle : MonoBehaviour
 			m_strDataBackUpFolder = "DataBackUp_Eng";
 		}
 
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			m_strTutorialQFolder = "TutorialWindowQ_Kor";
 		}
@@ -135,7 +135,7 @@ public class sceneTitle : MonoBehaviour
 			m_strTutorialQFolder = "TutorialWindowQ_Eng";
 		}
 
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			m_strCouponFolder = "Coupon_Kor";
 		}
@@ -144,7 +144,7 @@ public class sceneTitle : MonoBehaviour
 			m_strCouponFolder = "Coupon_Eng";
 		}
 
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			m_strBannerADFolder = "BannerAD_Kor";
 		}
@@ -172,7 +172,7 @@ public class sceneTitle : MonoBehaviour
 		objUIRoot.transform.Find("MainTitle_Kor").gameObject.SetActive(false);
 		objUIRoot.transform.Find("MainTitle_Eng").gameObject.SetActive(false);
 
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			objUIRoot.transform.Find("MainTitle_Kor").gameObject.SetActive(true);
 		}
@@ -181,7 +181,7 @@ public class sceneTitle : MonoBehaviour
 			objUIRoot.transform.Find("MainTitle_Eng").gameObject.SetActive(true);
 		}
 
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			objUIRoot.transform.Find("StartButton/Anchor/Animation_GameStart/Label").GetComponent<UILabel>().text = "[b]게임 시작";
 			objUIRoot.transform.Find("ContinueButton/Anchor/Animation_Continue/Label").GetComponent<UILabel>().text = "[b]이어하기";
@@ -284,7 +284,7 @@ public class sceneTitle : MonoBehaviour
 		if (!(objUIRoot.transform.Find(m_strDataBackUpFolder + "/Animation/Window/IngTextBox")).gameObject.activeInHierarchy)
 			objUIRoot.transform.Find(m_strDataBackUpFolder + "/Animation/Window/IngTextBox").gameObject.SetActive(true);
 
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			objUIRoot.transform.Find(m_strDataBackUpFolder + "/Animation/Window/IngTextBox/Label").GetComponent<UILabel>().text = strDataBackUpSituation[(int)state];
 		}

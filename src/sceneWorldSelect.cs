@@ -67,7 +67,7 @@ public class sceneWorldSelect : MonoBehaviour
 		#region language
 		updateUI_Text_Language();
 
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			m_strBannerADFolder = "BannerAD_Kor";
 		}
@@ -268,7 +268,7 @@ public class sceneWorldSelect : MonoBehaviour
 	{
 		// In Korean only the practice label is set here. The other labels keep the text set in the
 		// scene.
-		if (theData.gsOption_Language == theDef.LANGUAGE_KOREA)
+		if (theData.gsOption_Language == theDef.LanguageType.Korean)
 		{
 			objUIRoot.transform.Find("main UI/Panel-WorldSelectTop/Anchor/Grid/World00/Thema-Bg-Enable/Label").GetComponent<UILabel>().text = "[b]연  습";
 		}

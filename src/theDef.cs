@@ -37,6 +37,7 @@ public class theDef {
 	public static readonly int SERVICE_WORLD_COUNT = 3;						// 게임하면서 보여줄 최대 World 수
 	public static readonly int SERVICE_WORLD_NUM = 2;						//현재 World , 게임하면서 현재 위치
 	public static readonly int SERVICE_THEMA_NUM = 2;						//현재 테마 , 게임하면서 현재 위치
+	public static readonly int PRACTICE_WORLD = 0;							//practice world, loaded as ThemaSelect0000
 	/// <summary>
 	/// Marks the daily-puzzle world. CreateFileName switches to a four-digit stage field for this
 	/// value, so no regular world may use 9999.
@@ -132,6 +133,7 @@ public class theDef {
 		Korean = 0,
 		English
 	};
+	public enum DEVICE_TYPE { PHONE = 0, TABLET };						//theData.m_DeviceType, set from the screen aspect
 	/// <summary>
 	/// UnityAdsManager.FinishReward switches on this type. None grants nothing.
 	/// </summary>

@@ -1,0 +1,82 @@
+// Stand-in for the NGUI widgets the game's screens use (UILabel, UISprite, UIToggle, UIGrid,
+// UIPanel, SpringPanel, UIInput and the tweens). No drawing: a label keeps its text for the host
+// to print; a tween moves its value from `from` to `to` over its duration and then stops.
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+    public int width = 100, height = 30;
+    public Color color = Color.white;
+}
+
+public class UILabel : UIWidget
+{
+    public string text = "";
+}
+
+public class UISprite : UIWidget
+{
+    public string spriteName = "";
+}
+
+public class UIToggle : MonoBehaviour
+{
+    public bool startsActive;
+    public bool value;
+}
+
+public class UIGrid : MonoBehaviour
+{
+    public float cellWidth = 200f, cellHeight = 200f;
+}
+
+public class UIPanel : MonoBehaviour
+{
+    public Vector2 clipOffset;
+}
+
+public class SpringPanel : MonoBehaviour { }
+
+public class UIInput : MonoBehaviour
+{
+    public delegate char OnValidate(string text, int charIndex, char addedChar);
+    public OnValidate onValidate;
+    public string value = "";
+}
+
+/// <summary>Runs once from the start (after its delay) to the end, then disables itself; Loop and PingPong keep running.</summary>
+public abstract class UITweener : MonoBehaviour
+{
+    public enum Style { Once, Loop, PingPong }
+    public Style style = Style.Once;
+    public float duration = 1f, delay;
+    protected float m_Elapsed;
+
+    public void ResetToBeginning() { m_Elapsed = 0f; Apply(0f); }
+    public void PlayForward() { enabled = true; }
+
+    void Update()
+    {
+        m_Elapsed += Time.deltaTime;
+        float t = duration <= 0f ? 1f : (m_Elapsed - delay) / duration;
+        if (t < 0f) return;
+        if (style == Style.Once && t >= 1f) { Apply(1f); enabled = false; return; }
+        if (style == Style.Loop) t -= Mathf.FloorToInt(t);
+        if (style == Style.PingPong) { t = Mathf.Repeat(t, 2f); if (t > 1f) t = 2f - t; }
+        Apply(Mathf.Clamp01(t));
+    }
+
+    protected abstract void Apply(float factor);
+}
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one, to = Vector3.one;
+    protected override void Apply(float factor) { transform.localScale = Vector3.Lerp(from, to, factor); }
+}
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from, to;
+    protected override void Apply(float factor) { transform.localPosition = Vector3.Lerp(from, to, factor); }
+}
