@@ -199,8 +199,8 @@ public class theData {
 	}
 
 	/// <summary>
-	/// Every saved part in one order, one part a line. The continue data comes first, so
-	/// loadContinueData can read it alone. The isNotDev flags are not stored: they follow theDef.
+	/// Every saved part in one order. The continue data comes first, so loadContinueData can read it
+	/// alone. Not stored: the isNotDev flags (they follow theDef), the puzzle in play and stClearInfo.
 	/// </summary>
 	static void xferAll()
 	{
