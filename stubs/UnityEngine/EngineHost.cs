@@ -24,6 +24,7 @@ namespace UnityEngine
         private static readonly List<GameObject> s_Objects = new List<GameObject>();
         private static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
         private static string s_PendingScene;
+        internal static bool Building;
 
         public static IEnumerable<GameObject> Objects { get { return s_Objects.Where(o => !o.m_Destroyed).ToArray(); } }
 
@@ -47,7 +48,14 @@ namespace UnityEngine
             s_Destroys.Clear();
             SceneName = name;
             Out.WriteLine("== scene " + name);
-            if (SceneBuilder == null || !SceneBuilder(name)) Out.WriteLine("[error] no scene named " + name);
+            Building = true;
+            bool built = SceneBuilder != null && SceneBuilder(name);
+            Building = false;
+            if (!built) Out.WriteLine("[error] no scene named " + name);
+            // As in the engine, every object of the scene is there before the first Awake.
+            foreach (GameObject go in Objects)
+                foreach (Component c in go.m_Components.ToArray())
+                    if (c is MonoBehaviour mb && go.m_Active) mb.EnsureAwake();
         }
 
         /// <summary>Sets the pointer for the next frame; a press or release shows as down or up for that frame.</summary>
@@ -107,7 +115,7 @@ namespace UnityEngine
         {
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
-                Type t = asm.GetType(name, false, true);
+                Type t = asm.GetType(name, false, true) ?? asm.GetType("UnityEngine." + name, false, true);
                 if (t != null) return t;
             }
             throw new ArgumentException("no type named " + name);

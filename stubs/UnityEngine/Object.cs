@@ -91,7 +91,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type);
             c.Attach(this);
             m_Components.Add(c);
-            if (c is MonoBehaviour mb && m_Active && !m_IsAsset) mb.EnsureAwake();
+            if (c is MonoBehaviour mb && m_Active && !m_IsAsset && !EngineHost.Building) mb.EnsureAwake();
             return c;
         }
 
@@ -179,7 +179,7 @@ namespace UnityEngine
             for (Transform t = transform; t != null; t = t.parent)
                 foreach (Component c in t.gameObject.m_Components)
                     if (c is T found) return found;
-            return default(T);
+            return GetComponent<T>();
         }
     }
 
