@@ -133,7 +133,7 @@ public static class Host
 
     static Vector3 ScreenPoint(string path) { return Camera.main.WorldToScreenPoint(Resolve(path).position); }
 
-    static string Plain(string text) { return Regex.Replace(text ?? "", @"\[[0-9A-Fa-f]{6}\]|\[-\]|\[/?[bius]\]|\[/?sup\]|\[/?sub\]", "").Replace("\n", " / "); }
+    static string Plain(string text) { return Regex.Replace(text ?? "", @"\[[0-9A-Fa-f]{6}([0-9A-Fa-f]{2})?\]|\[-\]|\[/?[bius]\]|\[/?sup\]|\[/?sub\]", "").Replace("\n", " / "); }
 
     static string PathOf(Transform t) { return t.parent == null ? (t.gameObject.tag != "Untagged" ? t.gameObject.tag : t.gameObject.name) : PathOf(t.parent) + "/" + t.gameObject.name; }
 

@@ -7,6 +7,42 @@ public static class Play
 {
     public static string NewData() { string d = Path.Combine(Path.GetTempPath(), "puzzle-test-" + Guid.NewGuid().ToString("N")); Directory.CreateDirectory(d); return d; }
 
+    static readonly object s_Lock = new object();
+
+    /// <summary>
+    /// Makes a data folder whose save the game has written on a first start, then changes it through
+    /// theData in this process (what a player would have earned on the way), and saves it again.
+    /// </summary>
+    public static string Seed(Action change, string lang = "English")
+    {
+        string data = NewData();
+        Run("seconds 1.5\n", data, lang);
+        lock (s_Lock)
+        {
+            UnityEngine.EngineHost.DataPath = data;
+            theData.Init();
+            theData.SecLoadALL();
+            change();
+            theData.SecSaveALL();
+            UnityEngine.PlayerPrefs.Save();
+        }
+        return data;
+    }
+
+    /// <summary>Runs the host in this process, for a test that sets a stand-in switch of its own.</summary>
+    public static string RunHere(string script, string data)
+    {
+        lock (s_Lock)
+        {
+            var output = new StringWriter();
+            UnityEngine.EngineHost.DataPath = data;
+            UnityEngine.EngineHost.Out = output;
+            Host.Run(script.Split('\n'));
+            UnityEngine.EngineHost.Out = Console.Out;
+            return output.ToString();
+        }
+    }
+
     public static string Run(string script, string data = null, string lang = "English", string cloud = null)
     {
         data ??= NewData();

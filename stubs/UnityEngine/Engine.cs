@@ -133,21 +133,27 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Keeps its values in a file under Application.persistentDataPath, written at the end of each frame.</summary>
+    /// <summary>
+    /// Keeps its values in a file under Application.persistentDataPath, written at the end of each frame
+    /// and read again when another run has changed it.
+    /// </summary>
     public static class PlayerPrefs
     {
         private static Dictionary<string, string> s_Values;
         private static string s_LoadedFrom;
         private static bool s_Dirty;
+        private static DateTime s_Stamp;
         private static string FilePath { get { return Path.Combine(EngineHost.DataPath, "playerprefs.txt"); } }
 
         private static Dictionary<string, string> Values
         {
             get
             {
-                if (s_Values != null && s_LoadedFrom == FilePath) return s_Values;
+                DateTime stamp = File.Exists(FilePath) ? File.GetLastWriteTimeUtc(FilePath) : DateTime.MinValue;
+                if (s_Values != null && s_LoadedFrom == FilePath && (s_Dirty || stamp == s_Stamp)) return s_Values;
                 s_Values = new Dictionary<string, string>();
                 s_LoadedFrom = FilePath;
+                s_Stamp = stamp;
                 if (File.Exists(FilePath))
                     foreach (string line in File.ReadAllLines(FilePath))
                     {
@@ -176,6 +182,7 @@ namespace UnityEngine
             if (!s_Dirty) return;
             Directory.CreateDirectory(EngineHost.DataPath);
             File.WriteAllLines(FilePath, Values.Select(kv => Escape(kv.Key) + "\t" + Escape(kv.Value)));
+            s_Stamp = File.GetLastWriteTimeUtc(FilePath);
             s_Dirty = false;
         }
     }
