@@ -76,6 +76,7 @@ public static class Host
                     break;
                 }
             case "screen": PrintScreen(); break;
+            case "shown": EngineHost.Out.WriteLine("shown " + rest + ": " + EngineHost.IsShown(Resolve(rest).gameObject)); break;
             case "label": EngineHost.Out.WriteLine("label " + rest + ": " + Plain(Resolve(rest).GetComponent<UILabel>().text)); break;
             default: throw new ArgumentException("unknown command " + w[0]);
         }
@@ -137,7 +138,7 @@ public static class Host
 
     static string PathOf(Transform t) { return t.parent == null ? (t.gameObject.tag != "Untagged" ? t.gameObject.tag : t.gameObject.name) : PathOf(t.parent) + "/" + t.gameObject.name; }
 
-    /// <summary>The scene, the labels shown with their text, and the cubes shown with their marks.</summary>
+    /// <summary>The scene, the labels shown with their text, the layers the 3D view shows, and the cubes shown with their marks.</summary>
     static void PrintScreen()
     {
         EngineHost.Out.WriteLine("== screen " + EngineHost.SceneName);
@@ -147,6 +148,10 @@ public static class Host
             if (label != null && label.gameObject == go && !string.IsNullOrEmpty(label.text))
                 EngineHost.Out.WriteLine("  " + PathOf(go.transform) + ": " + Plain(label.text));
         }
+        GameObject view3D = GameObject.FindWithTag("3D_CAMERA");
+        if (view3D != null)
+            EngineHost.Out.WriteLine("  3D view shows:" + string.Concat(Enumerable.Range(0, 32)
+                .Where(l => (view3D.GetComponent<Camera>().cullingMask >> l & 1) != 0).Select(l => " " + LayerMask.LayerToName(l))));
         foreach (GameObject go in EngineHost.Objects.Where(o => o.activeInHierarchy))
         {
             sCube cube = go.GetComponentInChildren<sCube>();

@@ -1,7 +1,7 @@
 // The host's scene table: for each scene, the tagged root objects and the game scripts on them, as
 // the scripts' own lookups require, and the windows that start closed with the scripts that start
 // when they open. Scenes themselves are not written: the rest of each screen is made on demand.
-//   Line: PATH [closed] [: Script Script ...] [; Script.field = PATH]
+//   Line: PATH [closed|open] [: Script Script ...] [; Script.field = PATH or Script.Method]
 //   PATH starts with the root's tag; a root object is named after its tag.
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ public static class SceneTable
     const string Windows = @"
 UI_ROOT_2D/main UI/ExitWindow closed : sExitWindow
 UI_ROOT_2D/main UI/DevTeam closed : sDev
-UI_ROOT_2D/main UI/OptionWindow closed
+UI_ROOT_2D/main UI/OptionWindow/Anchor closed
 UI_ROOT_2D/main UI/Shop closed";
     const string Views = @"
 2D_CAMERA : Camera
@@ -52,7 +52,16 @@ UI_ROOT_2D" + Views + @"
         ["ThemaSelect"] = @"
 MainCamera : sceneThemaSelect sGachaManager sDailyQuestManager GoogleManager GoogleAdsManager UnityAdsManager sShop IAPManager
 UI_ROOT_2D" + Views + @"
-" + Guide + " : sGuideTheme" + Windows,
+" + Guide + " : sGuideTheme" + Windows + @"
+UI_ROOT_2D/main UI/ContinueWindowQ closed
+UI_ROOT_2D/main UI/BuyStageWindow closed
+UI_ROOT_2D/main UI/BuyStageResult closed
+UI_ROOT_2D/main UI/Gacha closed
+UI_ROOT_2D/main UI/PuzzleGachaResultBtn closed
+UI_ROOT_2D/main UI/PuzzleBonusStageBtn closed
+UI_ROOT_2D/main UI/DailyQuest closed
+UI_ROOT_2D/main UI/RewardEvent closed" + string.Concat(Enumerable.Range(1, 10).Select(n => string.Format(@"
+UI_ROOT_2D/main UI/Panel-Thema/Grid/Thema{0:D2} open : btnThemaSelect UIToggle ; UIToggle.onChange = btnThemaSelect.OnButton{0}_Toggle", n))),
         ["06_MainGame"] = @"
 MainCamera : CubeManager GameMain cameraMoveMain sMainGameAniEffects sAutoRemoveObjectManager sGameMainTutorial GoogleManager GoogleAdsManager UnityAdsManager sShop IAPManager
 UI_ROOT_2D" + Views + @"
@@ -79,10 +88,10 @@ UI_ROOT_2D" + Views + Windows,
             string[] halves = raw.Split(';');
             string[] parts = halves[0].Split(':');
             string path = parts[0].Trim();
-            bool closed = path.EndsWith(" closed");
-            if (closed) path = path.Substring(0, path.Length - 7);
+            bool closed = path.EndsWith(" closed"), open = path.EndsWith(" open");
+            if (closed || open) path = path.Substring(0, path.LastIndexOf(' '));
             GameObject go = Object(path);
-            if (closed) go.SetActive(false);
+            if (closed || open) go.SetActive(open);
             var scripts = new List<Component>();
             if (parts.Length > 1)
                 foreach (string script in parts[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
@@ -93,7 +102,14 @@ UI_ROOT_2D" + Views + Windows,
                 string[] target = kv[0].Trim().Split('.');
                 Component owner = scripts.First(c => c.GetType().Name == target[0]);
                 var info = owner.GetType().GetField(target[1]);
-                info.SetValue(owner, Object(kv[1].Trim()).GetComponent(info.FieldType));
+                if (typeof(Delegate).IsAssignableFrom(info.FieldType))
+                {
+                    // A handler the scene binds: Script.Method of a script on the same object.
+                    string[] handler = kv[1].Trim().Split('.');
+                    info.SetValue(owner, Delegate.CreateDelegate(info.FieldType, scripts.First(c => c.GetType().Name == handler[0]), handler[1]));
+                }
+                else
+                    info.SetValue(owner, Object(kv[1].Trim()).GetComponent(info.FieldType));
             }
         }
         return true;

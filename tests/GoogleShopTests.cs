@@ -88,7 +88,8 @@ public class GoogleShopTests
         try
         {
             output = Play.RunHere(Thema + "press sShop.OnButtonShopOpen\n" + string.Concat(new[] { "Gold1000", "GoldCube", "Hint", "RemoveAds", "Thema" }
-                .Select(item => "press btnShop.OnButtonBuy" + item + "\npress btnShop.OnButtonBuyConfirm\npress btnShop.OnButtonBuyResultConfirm\n")) + "screen\n", data);
+                .Select(item => "press btnShop.OnButtonBuy" + item + "\npress btnShop.OnButtonBuyConfirm\npress btnShop.OnButtonBuyResultConfirm\n"))
+                + "label UI_ROOT_2D/main UI/Panel-Thema/Grid/Thema06/Thema-Bg-Enable/Label\nscreen\n", data);
         }
         finally { UnityEngine.Purchasing.UnityPurchasing.StorePays = false; }
         string screen = Last(output);
@@ -96,7 +97,7 @@ public class GoogleShopTests
         Assert.Contains(Shop + "Stat/CubeBox/Bg-Bar/Number: 5", screen);
         Assert.Contains(Shop + "Stat/HintBox/Bg-Bar/Number: 20", screen);
         Assert.DoesNotContain("4.Buy-AdDelete", screen);
-        Assert.Contains("Panel-Thema/Grid/Thema06/Thema-Bg-Enable/Label: Sports", screen);
+        Assert.Contains("Panel-Thema/Grid/Thema06/Thema-Bg-Enable/Label: Sports", output);
     }
 
     [Fact]

@@ -19,10 +19,19 @@ public class UISprite : UIWidget
     public string spriteName = "";
 }
 
+/// <summary>A toggle that starts active is set on at its start, and tells its handler (bound by the scene).</summary>
 public class UIToggle : MonoBehaviour
 {
     public bool startsActive;
     public bool value;
+    public System.Action<bool> onChange;
+
+    void Start()
+    {
+        if (!startsActive) return;
+        value = true;
+        if (onChange != null) onChange(true);
+    }
 }
 
 public class UIGrid : MonoBehaviour
