@@ -48,7 +48,7 @@ public class btnExitGame : MonoBehaviour
         if (theData.gsAppState != theDef.AppState.MainGame)
             return;
 
-        // Returns to theme select for the current world.
+        // Returns to theme select for the current world, or to the daily screen for a daily puzzle.
         if (theData.m_stPuzzleForm.nCurWorld == theDef.DAILY_WORLD)
             Utility.sceneManager.Set(Utility.sceneManager.scentType.DailyPuzzle);
         else
