@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-    public int width = 100, height = 30;
+    public int height = 30;
     public Color color = Color.white;
 }
 
@@ -36,7 +36,7 @@ public class UIToggle : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200f, cellHeight = 200f;
+    public float cellWidth = 200f;
 }
 
 public class UIPanel : MonoBehaviour

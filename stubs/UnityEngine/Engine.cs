@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return 1f / 30f; } }
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     public static class Debug
@@ -45,7 +44,7 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
-    public enum KeyCode { None, Escape, Return, Space }
+    public enum KeyCode { None, Escape }
 
     /// <summary>The host sets the pointer and keys for each frame.</summary>
     public static class Input
@@ -55,7 +54,6 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> m_KeysDown = new HashSet<KeyCode>();
         public static bool GetMouseButtonDown(int button) { return button == 0 && m_Down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && m_Up; }
-        public static bool GetMouseButton(int button) { return button == 0 && m_Held; }
         public static bool GetKeyDown(KeyCode key) { return m_KeysDown.Contains(key); }
     }
 
@@ -65,7 +63,6 @@ namespace UnityEngine
         /// <summary>min inclusive, max exclusive.</summary>
         public static int Range(int min, int max) { return max <= min ? min : m_Random.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)m_Random.NextDouble() * (max - min); }
-        public static float value { get { return (float)m_Random.NextDouble(); } }
     }
 
     public class TextAsset : Object
@@ -77,11 +74,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public bool loop, playOnAwake;
-        public float volume = 1f;
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; }
         public void PlayOneShot(AudioClip c) { }
         public void Stop() { isPlaying = false; }
     }
@@ -114,8 +107,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 
         private static string FindFile(string path)
         {

@@ -85,7 +85,6 @@ namespace UnityEngine
             }
             s_Objects.RemoveAll(o => o.m_Destroyed);
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             Input.m_Down = Input.m_Up = false;
             Input.m_KeysDown.Clear();
             PlayerPrefs.Save();
@@ -132,13 +131,10 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name; }
-
     public static class SceneManager
     {
         /// <summary>The load happens at the end of the frame, as in the engine.</summary>
         public static void LoadScene(string sceneName) { EngineHost.RequestScene(sceneName); }
-        public static Scene GetActiveScene() { return new Scene { name = EngineHost.SceneName }; }
     }
 }
 

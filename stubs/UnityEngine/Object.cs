@@ -128,8 +128,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
         internal GameObject CloneTree(Transform parent)
         {
             GameObject copy = new GameObject(name, true);
@@ -186,7 +184,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     /// <summary>

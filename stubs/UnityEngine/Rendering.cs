@@ -13,18 +13,15 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public Texture mainTexture;
-        private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         public void SetTexture(string property, Texture texture) { mainTexture = texture; }
-        public void SetFloat(string property, float value) { m_Floats[property] = value; }
-        public float GetFloat(string property) { return m_Floats.TryGetValue(property, out float v) ? v : 0f; }
+        public void SetFloat(string property, float value) { }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         private Material[] m_Materials = { new Material() };
-        public Material[] materials { get { return m_Materials; } set { m_Materials = value; } }
-        public Material material { get { return m_Materials[0]; } set { m_Materials[0] = value; } }
+        public Material[] materials { get { return m_Materials; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -53,7 +50,6 @@ namespace UnityEngine
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
     public struct RaycastHit
@@ -142,7 +138,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public int cullingMask = -1;
-        public float depth;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         public static Camera main
