@@ -124,6 +124,10 @@ public class GameMain : MonoBehaviour
 		if (theData.gsIsOption_Sound_BG)
 			Utility.SoundSystem.SoundPlayBG(m_BGSound, BGSoundClip);
 
+		// The back key opens the exit window, as on the other screens.
+		if (Input.GetKeyDown(KeyCode.Escape))
+			objUIRoot.transform.Find("main UI/ExitWindow").gameObject.SetActive(true);
+
 		switch (theData.gsGameState)
 		{
 		case theDef.GameState.LoadComplete:

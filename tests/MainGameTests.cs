@@ -176,11 +176,11 @@ public class MainGameTests
     }
 
     [Theory]
-    [InlineData("sOption.OnButtonOptionWindow_Open")]
-    [InlineData("sOption.OnButtonExit")]
+    [InlineData("press sOption.OnButtonOptionWindow_Open")]
+    [InlineData("key Escape")]
     public void TimeStopsAndTapsAreIgnoredWhileAWindowIsOpen(string open)
     {
-        string output = Play.Run(Cat + "press " + open + "\nlabel " + UI + "TimeBox/Label\nseconds 2\n" + Taps(0) + "screen\n");
+        string output = Play.Run(Cat + open + "\nlabel " + UI + "TimeBox/Label\nseconds 2\n" + Taps(0) + "screen\n");
         var time = System.Text.RegularExpressions.Regex.Matches(output, "TimeBox/Label: (.*)");
         Assert.Equal(time[0].Groups[1].Value, time[1].Groups[1].Value);
         Assert.Contains("cube 0 (0,2,0) normal", output);
