@@ -82,7 +82,7 @@ public class GoogleShopTests
     [Fact]
     public void PaidPurchasesGrantTheirItems()
     {
-        string data = Play.NewData();
+        string data = Play.Seed(() => { });
         UnityEngine.Purchasing.UnityPurchasing.StorePays = true;
         string output;
         try

@@ -29,7 +29,10 @@ public static class Play
         return data;
     }
 
-    /// <summary>Runs the host in this process, for a test that sets a stand-in switch of its own.</summary>
+    /// <summary>
+    /// Runs the host in this process, for a test that sets a stand-in switch of its own. The data folder
+    /// should hold a save (Seed), since theData in this process keeps what earlier seeds left in it.
+    /// </summary>
     public static string RunHere(string script, string data)
     {
         lock (s_Lock)
