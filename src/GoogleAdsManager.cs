@@ -75,17 +75,12 @@ public class GoogleAdsManager : MonoBehaviour {
 		FinishReward ();
 	}
 
+	/// <summary>
+	/// Grants the reward through UnityAdsManager.FinishReward, which the screens that grant one carry
+	/// beside this manager; None grants nothing.
+	/// </summary>
 	void FinishReward(){
-		switch(theData.m_curAdsRewardType){
-		case theDef.AdsRewardType.RewardEvent:
-			GetComponent<sDailyQuestManager>().DailyRewardEvent();
-			break;
-		case theDef.AdsRewardType.GameContinue:
-			GetComponent<GameMain>().add_GameLimitTime(theDef.CONTINUE_ADD_TIME);
-			GameObject.FindWithTag("UI_ROOT_2D").transform.Find("main UI/GameOver").gameObject.SetActive(false);
-
-			theData.save_n_SetGameContinueAD_LimitTime();
-			break;
-		}
+		if (theData.m_curAdsRewardType != theDef.AdsRewardType.None)
+			GetComponent<UnityAdsManager>().FinishReward();
 	}
 }
