@@ -126,7 +126,7 @@ public class GameMain : MonoBehaviour
 
 		// The back key opens the exit window, as on the other screens.
 		if (Input.GetKeyDown(KeyCode.Escape))
-			objUIRoot.transform.Find("main UI/ExitWindow").gameObject.SetActive(true);
+			findUI("main UI/ExitWindow").gameObject.SetActive(true);
 
 		switch (theData.gsGameState)
 		{

@@ -31,15 +31,8 @@ namespace UnityEngine
             EngineHost.ScheduleDestroy(obj, t);
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
-        public static Object Instantiate(Object original)
-        {
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            GameObject copy = src.CloneTree(null);
-            if (original is Component c) return copy.GetComponent(c.GetType());
-            return copy;
-        }
+        /// <summary>A copy of the object (a prefab) and all below it, in the scene.</summary>
+        public static Object Instantiate(Object original) { return ((GameObject)original).CloneTree(null); }
 
         internal virtual void DestroyNow() { m_Destroyed = true; }
     }
@@ -55,7 +48,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool active, bool asset = false)
         {
