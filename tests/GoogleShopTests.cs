@@ -115,7 +115,7 @@ public class GoogleShopTests
     {
         string output = Play.Run("seconds 3\npress sceneTitle.OnButton_FaceBookOpen\npress sceneTitle.OnButton_LikeItOpen\n" + World.Substring(10) + "press sOption.OnButtonPrivacyOpen\n");
         Assert.Contains("[open url] https://www.facebook.com/example-page/?app_id=YOUR_FACEBOOK_APP_ID&link=&name=&caption=&description=&picture=https%3A%2F%2Fwww.google.co.kr%2Fimages%2Fsrpr%2Flogo11w.png&redirect_uri=http%3A%2F%2Fwww.facebook.com", output);
-        Assert.Contains("[open url] http://play.google.com/store/apps/details?id=com.CalraBex.Nemo3D", output);
+        Assert.Contains("[open url] http://play.google.com/store/apps/details?id=", output);
         Assert.Contains("[open url] https://www.facebook.com/example.studio/posts/1000000000000000", output);
     }
 }

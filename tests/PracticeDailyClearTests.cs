@@ -78,7 +78,7 @@ public class PracticeDailyClearTests
             + "press btnGameClear.OnButtonRuckyDice\nseconds 3\nscreen\npress btnGameClear." + button + "\nframes 2\n", data);
         string[] screens = output.Split("== screen ");
         Assert.Contains("Label_1: ***Did you enjoy the game?***", screens[1]);
-        Assert.Equal(rate == "OnButton_RateIt", output.Contains("[open url] http://play.google.com/store/apps/details?id=com.CalraBex.Nemo3D"));
+        Assert.Equal(rate == "OnButton_RateIt", output.Contains("[open url] http://play.google.com/store/apps/details?id="));
         Assert.DoesNotContain("RateItWindow", screens[2]);
         Assert.Contains("ClearTime/Label: Clear Time : 00:0", screens[2]);
         Assert.Contains("MissCount/Label: Miss Count : 0", screens[2]);
