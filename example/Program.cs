@@ -72,7 +72,7 @@ public static class Host
                 {
                     int cut = rest.IndexOf(" = ");
                     string text = cut < 0 ? "" : rest.Substring(cut + 3);
-                    Resolve(cut < 0 ? rest : rest.Substring(0, cut)).GetComponent<UIInput>().value = text;
+                    Resolve(cut < 0 ? rest : rest.Substring(0, cut)).GetComponent<UIInput>().Type(text);
                     break;
                 }
             case "screen": PrintScreen(); break;

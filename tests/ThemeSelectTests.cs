@@ -87,9 +87,10 @@ public class ThemeSelectTests
     [Fact]
     public void ZoomTheExitWindowAndBackToWorldSelect()
     {
-        string output = Run("press btnThemaSelect.OnButtonZoom true\npress btnThemaSelect.OnButtonZoom false\nkey Escape\nscreen\npress sExitWindow.OnButtonReturnGame\n"
+        string output = Run("shown " + UI + "Title/Anchor/ZoomBtn\npress btnThemaSelect.OnButtonZoom true\npress btnThemaSelect.OnButtonZoom false\nkey Escape\nscreen\npress sExitWindow.OnButtonReturnGame\n"
             + "shown " + UI + "ExitWindow\npress btnThemaSelect.OnButtonExit\nshown " + UI + "ExitWindow\npress btnThemaSelect.OnButtonBack\n");
         Assert.DoesNotContain("[exception]", output);
+        Assert.Contains("ZoomBtn: True", output);
         Assert.Contains(UI + "ExitWindow/Sprite/BG/Animaiton/ExitBtn/Animation/Sprite/Label: Quit App", output);
         Assert.Matches("ExitWindow: False[^=]*ExitWindow: True", output);
         Assert.Contains("== scene 04_WorldSelect", output);

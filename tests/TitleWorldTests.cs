@@ -95,7 +95,7 @@ public class TitleWorldTests
     {
         string check = "press sCouponManager.OnConfirmButton\nlabel UI_ROOT/Coupon_Eng/Animation/Window/TextBox/Label\n";
         string output = Play.Run("seconds 3\npress sceneTitle.OnButton_CouponOpen\n" + check + "type UI_ROOT/Coupon_Eng/Input = HELLO\n" + check
-            + "type UI_ROOT/Coupon_Eng/Input = INSIDES3D\n" + check + "type UI_ROOT/Coupon_Eng/Input = NEMONEMO3D\n" + check
+            + "type UI_ROOT/Coupon_Eng/Input = INSIDES3D\n" + check + "type UI_ROOT/Coupon_Eng/Input = nemonemo3d\n" + check
             + "seconds 2.9\nlabel UI_ROOT/Coupon_Eng/Animation/Window/TextBox/Label\nseconds 0.2\nlabel UI_ROOT/Coupon_Eng/Animation/Window/TextBox/Label\n");
         Assert.Equal(new[] { "", "Unregistered coupon number.", "Expired coupon number.", "Expired coupon number.", "Expired coupon number.", "Please enter your coupon number." },
             Regex.Matches(output, "^label .*TextBox/Label: (.*)$", RegexOptions.Multiline).Select(m => m.Groups[1].Value));

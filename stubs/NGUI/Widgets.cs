@@ -44,13 +44,28 @@ public class UIPanel : MonoBehaviour
     public Vector2 clipOffset;
 }
 
-public class SpringPanel : MonoBehaviour { }
+/// <summary>Springs a panel to a place; nothing in the game springs one, so it stays at rest (disabled).</summary>
+public class SpringPanel : MonoBehaviour
+{
+    public SpringPanel() { enabled = false; }
+}
 
 public class UIInput : MonoBehaviour
 {
     public delegate char OnValidate(string text, int charIndex, char addedChar);
     public OnValidate onValidate;
     public string value = "";
+
+    /// <summary>Types the text character by character, each through onValidate as the field does while typing.</summary>
+    public void Type(string text)
+    {
+        value = "";
+        foreach (char c in text)
+        {
+            char added = onValidate == null ? c : onValidate(value, value.Length, c);
+            if (added != 0) value += added;
+        }
+    }
 }
 
 /// <summary>Runs once from the start (after its delay) to the end, then disables itself; Loop and PingPong keep running.</summary>
