@@ -331,11 +331,14 @@ public class GameMain : MonoBehaviour
 
 	/// <summary>
 	/// Puts the mark on the cube. A mark against the answer is a miss and is not kept, except in the
-	/// tutorial stages, where sGameMainTutorial judges the marks.
+	/// tutorial steps where sGameMainTutorial judges the marks itself (stage 1 step 6, stage 2 steps 5 and 10).
 	/// </summary>
 	private bool setCubeMark(sCube cube, CubeManager.CubeSituationType mark)
 	{
-		if (!theData.m_Tutorial.isTutorialStage && cube.gsIsAnswer != (mark == CubeManager.CubeSituationType.o_mark))
+		int stage = theData.m_stPuzzleForm.nCurStage;
+		int step = theData.m_Tutorial.isTutorialStage ? sGameMainTutorial.Instance.getStep() : -1;
+		bool isTutorialCheck = (stage == 1 && step == 6) || (stage == 2 && (step == 5 || step == 10));
+		if (!isTutorialCheck && cube.gsIsAnswer != (mark == CubeManager.CubeSituationType.o_mark))
 		{
 			theData.m_stPuzzleForm.nCurMissCount++;
 			theData.m_stPuzzleForm.fCurTime += theDef.ANSWER_MISS_MINUS_TIME;
@@ -344,6 +347,10 @@ public class GameMain : MonoBehaviour
 			return false;
 		}
 		cube.gsSituation = mark;
+
+		// Tutorial stage 2 moves on from its step 8 once a V is put on an answer cube.
+		if (stage == 2 && step == 8 && mark == CubeManager.CubeSituationType.o_mark)
+			sGameMainTutorial.Instance.increaseStep();
 		return true;
 	}
 

@@ -655,6 +655,10 @@ public class sGameMainTutorial : MonoBehaviour
 		m_nStep++;
 		m_isStepStartCommand = true;
 	}
+	public int getStep()
+	{
+		return m_nStep;
+	}
 	public void startStepTime()
 	{
 		m_isStepTime = true;

@@ -39,20 +39,21 @@ public class MainGameTests
     const string Ment = "label " + UI + "Tutorial/Ment/Label\n";
     static readonly string[] Tutorials = {
         "seconds 28\n" + Tool + Ment + "tapat 3D_VIEW/Cube_2\nseconds 6\n" + Tool + Ment + Drag(0, 4),
-        "seconds 23\n" + Tool + Ment + "tapat 3D_VIEW/Cube_1\nseconds 6\n" + Tool + Ment + Taps(0, 2, 4),
-        "seconds 14\n" + Drag(0, 2) + Taps(4) + Ment + "seconds 6\n" + View("Left") + Ment + "seconds 11\n" +
+        "seconds 23\n" + Tool + Ment + "tapat 3D_VIEW/Cube_1\nseconds 6\n" + Tool + Ment + Taps(0) + Ment + "seconds 6\n" + Taps(3) +
+            "label " + UI + "Tutorial/ErrorMessage/Label\nseconds 4\n" + Taps(2, 4),
+        "seconds 14\n" + Taps(3) + Drag(0, 2) + Taps(4) + Ment + "seconds 6\n" + View("Left") + Ment + "seconds 11\n" +
             string.Concat(new[] { 6, 7, 8, 9 }.Select(c => View("Left") + Taps(c))) };
 
     [Theory]
-    [InlineData(1, "The middle cube is not part of the shape.", "Mark the other four cubes with V")]
-    [InlineData(2, "Mark the second cube with X.", "Mark the cubes of the shape with V.")]
-    [InlineData(3, "Well done! The front layer is solved.", "From the left you see the block's depth.")]
-    public void PracticeTutorialPlaysToTheClearScreen(int stage, string step, string later)
+    [InlineData(1, "The middle cube is not part of the shape.", "Mark the other four cubes with V", 0)]
+    [InlineData(2, "Good! Now finish the row on your own.", "You made a wrong V select.", 0)]
+    [InlineData(3, "Well done! The front layer is solved.", "From the left you see the block's depth.", 1)]
+    public void PracticeTutorialPlaysToTheClearScreen(int stage, string step, string later, int misses)
     {
         string output = Play.Run(Menu + "press btnWorldSelect.OnButton00_Select\nframes 2\nseconds 1\npress sceneThemaSelect_Practice.nextScene " + stage +
             "\nframes 5\nscreen\n" + Tutorials[stage - 1] + "seconds 8\nscreen\n");
         InOrder(output, "Btn-Hint/Label: 0", UI + "PuzzleName/Sprite/Label: Step " + stage, UI + "GoldBox/Bg-Bar/Number: 0",
-            UI + "TimeBox/Label: 30:00.00", UI + "MissBox/Label: 0", step, later, "== screen 07_GameClear", "Miss Count : 0");
+            UI + "TimeBox/Label: 30:00.00", UI + "MissBox/Label: 0", step, later, "== screen 07_GameClear", "Miss Count : " + misses);
     }
 
     [Fact]
