@@ -33,12 +33,12 @@ public class sceneLoading : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // There is no one-shot flag here, so nextscene is called every frame after the timer
-        // passes.
+        // m_IsNext makes the scene change a one-shot once the timer passes.
         m_nextTime += Time.deltaTime;
 
-        if (m_nextTime > NEXT_TIME)
+        if (m_nextTime > NEXT_TIME && !m_IsNext)
         {
+            m_IsNext = true;
             nextscene();
         }
     }
@@ -54,7 +54,7 @@ public class sceneLoading : MonoBehaviour
     {
         string strFormat = "{0:D2}";
 
-        for (int n = 1; n < 3; n++)
+        for (int n = 1; n <= 8; n++)
         {
             objUIRoot.transform.Find("Tips/Tip" + string.Format(strFormat, n)).gameObject.SetActive(false);
         }

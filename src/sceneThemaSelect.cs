@@ -842,8 +842,8 @@ public class sceneThemaSelect : MonoBehaviour
             }
         }
 
-        // The stage grid is only redrawn when the stage belongs to the theme on screen.
-        if (thema == theData.m_stPuzzleForm.nCurThema)
+        // The stage grid is only redrawn when the stage belongs to the world and theme on screen.
+        if (world == theData.m_stPuzzleForm.nCurWorld && thema == theData.m_stPuzzleForm.nCurThema)
         {
             setStage(world, thema);
         }

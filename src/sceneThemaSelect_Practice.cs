@@ -359,7 +359,7 @@ public class sceneThemaSelect_Practice : MonoBehaviour
             objCubeSpawner = GameObject.FindWithTag("CUBE_SPAWNER_15").transform;
         }
 
-        else if (puzzleSize >= 20)
+        else
         {
             objCubeSpawner = GameObject.FindWithTag("CUBE_SPAWNER_20").transform;
         }

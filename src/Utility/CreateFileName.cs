@@ -143,9 +143,9 @@ namespace Utility {
 			}
 		}
 		/// <summary>
-		/// Only the first line is read. A number is taken only when a space or '\r' follows it, so
-		/// "5 7 6\r\n" gives 7. With a bare '\n' ending, the last number is never read and stays 0.
-		/// Two spaces in a row make int.Parse throw on an empty field.
+		/// Only the first line is read. A number is taken when a space, '\r' or the line's '\n' follows
+		/// it, so "5 7 6\r\n" and "5 7 6\n" give 7. Two spaces in a row make int.Parse throw on an
+		/// empty field.
 		/// </summary>
 		private static int parserCubeDataFile() {
 			int lineCount = 0;
@@ -155,6 +155,8 @@ namespace Utility {
 			for (int i=0; i<m_TextAsset.text.Length; i++) {
 				if (m_TextAsset.text[i] == '\n') {
 					lineCount++;
+					if (dataCount == 2 && lineText != string.Empty)
+						z = int.Parse(lineText);
 					return getMaxThreeValue(x, y, z);
 				}
 				else if (lineCount == 0) {

@@ -14,7 +14,7 @@ public class RandomSystem {
     }
 
 	public static float float_Random(float min,float max){
-		return Random.Range (min, max+0.1f);
+		return Random.Range (min, max);
 	}
 }
 }

@@ -40,11 +40,11 @@ namespace Utility
 		public static void SaveXml(object obj, System.Type type, string fileName)
 		{
 			string FilePath = Application.persistentDataPath + "/" + fileName;
-			// FileMode.Create empties an existing file before writing. A serialization exception
-			// is only logged, so the caller gets no signal of failure.
-			using (FileStream fs = File.Open(FilePath, FileMode.Create, FileAccess.Write, FileShare.None))
+			// The XML is written to memory first and the file replaced only when that succeeds, so a
+			// failed save keeps the old file; the exception is logged and passed on to the caller.
+			using (MemoryStream ms = new MemoryStream())
 			{
-				using (StreamWriter sw = new StreamWriter(fs, Encoding.UTF8))
+				using (StreamWriter sw = new StreamWriter(ms, Encoding.UTF8))
 				{
 					try
 					{
@@ -54,12 +54,14 @@ namespace Utility
 						ns.Add("", "");
 						XmlSerializer serializer = new XmlSerializer(type);
 						serializer.Serialize(sw, obj  ,ns);
+						sw.Flush();
+						File.WriteAllBytes(FilePath, ms.ToArray());
 					}
-					catch (Exception e) { Debug.LogWarning(e.ToString()); }
+					catch (Exception e) { Debug.LogWarning(e.ToString()); throw; }
 					finally
 					{
 						sw.Close();
-						fs.Close();
+						ms.Close();
 					}
 				}
 			}
