@@ -36,7 +36,7 @@ public class GameMain : MonoBehaviour
 		theData.gsGameState = theDef.GameState.Loading;
 
 		// The same condition as sGameMainTutorial.Start, whose Update reads it.
-		theData.m_Tutorial.isTutorialStage = !theData.m_ContinueData.isContinueStart && theData.m_stPuzzleForm.nCurWorld == 0 &&
+		theData.m_Tutorial.isTutorialStage = !theData.m_ContinueData.isContinueStart && theData.m_stPuzzleForm.nCurWorld == theDef.PRACTICE_WORLD &&
 			theData.m_stPuzzleForm.nCurThema == 1 && theData.m_stPuzzleForm.nCurStage <= 3;
 		theData.m_Tutorial.isMainGameNotTouch = false;
 	}

@@ -86,7 +86,7 @@ public class sceneGameClear : MonoBehaviour
         setBannerAD();
         //==========================================
 
-        if (theData.m_stPuzzleForm.nCurWorld != 0)
+        if (theData.m_stPuzzleForm.nCurWorld != theDef.PRACTICE_WORLD)
             theData.removeContinueData();
 
         //save info
@@ -101,7 +101,7 @@ public class sceneGameClear : MonoBehaviour
         setMainCameraSize(m_nPuzzleMaxSize);
 
         //save cleared stage number (연습모드, 일반모드)
-        if (theData.m_stPuzzleForm.nCurWorld == 0)
+        if (theData.m_stPuzzleForm.nCurWorld == theDef.PRACTICE_WORLD)
         {
             // Stage numbers are 1-based; index 0 is stage 1. A stage of 0 would index out of
             // range.
@@ -300,7 +300,7 @@ public class sceneGameClear : MonoBehaviour
     /// </summary>
     public void updateUI_Gold(bool isIncrease = false)
     {
-        if (theData.m_stPuzzleForm.nCurWorld == 0)
+        if (theData.m_stPuzzleForm.nCurWorld == theDef.PRACTICE_WORLD)
         {
             objUIRoot2D.transform.Find("main UI/ResultWindow/Gold/Label").GetComponent<UILabel>().text = Utility.drawNumber.changeCommaNumber(theData.gsGold, 3);
         }
@@ -384,7 +384,7 @@ public class sceneGameClear : MonoBehaviour
         // The badge is hidden first and shown only when a new record is stored.
         objUIRoot2D.transform.Find("main UI/ResultWindow/ClearTime/NewRecord").gameObject.SetActive(false);
 
-        if (world == 0)
+        if (world == theDef.PRACTICE_WORLD)
         {
             // A stored best of 0 means no record yet, so any time replaces it.
             if (theData.m_stPuzzleForm.stPracticeStage[stage - 1].fBestRecord > curTime

@@ -111,7 +111,7 @@ public class btnWorldSelect : MonoBehaviour {
 	/// </summary>
 	public void OnButton00_Select() {
 		sceneWorldSelect scene = this.objMainCamera.GetComponent<sceneWorldSelect>();
-		scene.nextScene(0);
+		scene.nextScene(theDef.PRACTICE_WORLD);
 	}
 	/// <summary>
 	/// Ignored until OnButton1_Color has unlocked world 1.

@@ -242,7 +242,7 @@ public class sGachaManager : MonoBehaviour {
 
         UILabel label_Thema = objUIRoot.transform.Find("main UI/PuzzleGachaResultBtn/BuyBtn/Btn-Bg/Unlock-Box/Label_Thema").GetComponent<UILabel>();
         label_Thema.text = "[b]" + Utility.CreateFileName.getThemaName(theData.m_stPuzzleForm.nCurWorld, m_AcquirePuzzle.nThemaNum, 
-                                                                                                (theData.gsOption_Language == 0) ? true : false);
+                                                                                                theData.gsOption_Language == theDef.LanguageType.Korean);
 
         objUIRoot.transform.Find("main UI/PuzzleGachaResultBtn").gameObject.SetActive(true);
 

@@ -76,7 +76,7 @@ public class sGameMainTutorial : MonoBehaviour
 		{
 			return;
 		}
-		if(theData.m_stPuzzleForm.nCurWorld != 0)
+		if(theData.m_stPuzzleForm.nCurWorld != theDef.PRACTICE_WORLD)
 		{
 			return;
 		}

@@ -162,9 +162,9 @@ public class sceneThemaSelect_Practice : MonoBehaviour
 
     public void nextScene(int stage)
     {
-        // Practice stages always run as world 0, theme 1, matching the (0, 1, stage + 1) names
-        // used in setStage.
-        theData.m_stPuzzleForm.nCurWorld = 0;
+        // Practice stages always run as PRACTICE_WORLD (world 0), theme 1, matching the names used
+        // in setStage.
+        theData.m_stPuzzleForm.nCurWorld = theDef.PRACTICE_WORLD;
         theData.m_stPuzzleForm.nCurThema = 1;
         theData.m_stPuzzleForm.nCurStage = stage;
 
@@ -226,10 +226,10 @@ public class sceneThemaSelect_Practice : MonoBehaviour
         {
             if (theData.m_stPuzzleForm.stPracticeStage[stage].isClear)
             {
-                objUIRoot.transform.Find("main UI/Panel-Puzzles/Grid/PuzzleStage" + string.Format(numberformat, stage + 1) + "/PuzzleBtn/Open/Cube/PuzzleBox").GetComponent<UISprite>().spriteName = Utility.CreateFileName.getCreateBlockDataFileName(0, 1, stage + 1);
+                objUIRoot.transform.Find("main UI/Panel-Puzzles/Grid/PuzzleStage" + string.Format(numberformat, stage + 1) + "/PuzzleBtn/Open/Cube/PuzzleBox").GetComponent<UISprite>().spriteName = Utility.CreateFileName.getCreateBlockDataFileName(theDef.PRACTICE_WORLD, 1, stage + 1);
                 // The cube name uses Korean only when the Korean option is set; every other
                 // language gets English.
-                objUIRoot.transform.Find("main UI/Panel-Puzzles/Grid/PuzzleStage" + string.Format(numberformat, stage + 1) + "/PuzzleBtn/Open/Sprite/Label").GetComponent<UILabel>().text = Utility.CreateFileName.getCubeName(0, 1, stage + 1, theData.gsOption_Language == theDef.LanguageType.Korean ? true : false);
+                objUIRoot.transform.Find("main UI/Panel-Puzzles/Grid/PuzzleStage" + string.Format(numberformat, stage + 1) + "/PuzzleBtn/Open/Sprite/Label").GetComponent<UILabel>().text = Utility.CreateFileName.getCubeName(theDef.PRACTICE_WORLD, 1, stage + 1, theData.gsOption_Language == theDef.LanguageType.Korean ? true : false);
             }
         }
 
