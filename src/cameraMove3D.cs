@@ -30,37 +30,31 @@ public class cameraMove3D : MonoBehaviour {
 
 	public void setLightBrightness(float bright) {
 		// Requires a child named "Directional Light" with a Light component.
-		Transform trans = this.transform.Find("Directional Light");
-		Light light = trans.GetComponent<Light>();
-		light.intensity = bright;
-		light = null;
-		trans = null;
+		this.transform.Find("Directional Light").GetComponent<Light>().intensity = bright;
 	}
 	/// <summary>
 	/// movePos shifts the camera height, scaled by the same band as the field of view: 3.3 above
 	/// 15, 2.8 above 10, 2.0 above 5, otherwise 1.
 	/// </summary>
 	public void setCameraViewPostion(CubeManager.CubeViewSituation view, float movePos) {
-		int volX = 0;
-
 		// volX is the largest cube edge, truncated to int; a 12 x 4 x 7 cube gives 12 and uses the
 		// band above 10.
-		volX = (int)Mathf.Max(CubeManager.getCubeLength().x, CubeManager.getCubeLength().y);
+		int volX = (int)Mathf.Max(CubeManager.getCubeLength().x, CubeManager.getCubeLength().y);
 		volX = (int)Mathf.Max(volX, CubeManager.getCubeLength().z);
 		
 		// Tablets get a wider field of view than phones in each band; the smallest band also gets
 		// a dimmer light.
 		if(volX>15) {
-			setFieldOfView((int)theData.m_DeviceType==(int)theDef.DEVICE_TYPE.PHONE? 52 : 58.5f);
+			setFieldOfView(theData.m_DeviceType==theDef.DEVICE_TYPE.PHONE? 52 : 58.5f);
 			setLightBrightness(1.6f);
 		} else if(volX>10) {
-			setFieldOfView((int)theData.m_DeviceType==(int)theDef.DEVICE_TYPE.PHONE? 40 : 45.7f);
+			setFieldOfView(theData.m_DeviceType==theDef.DEVICE_TYPE.PHONE? 40 : 45.7f);
 			setLightBrightness(1.6f);
 		} else if(volX>5) {
-			setFieldOfView((int)theData.m_DeviceType==(int)theDef.DEVICE_TYPE.PHONE? 28 : 32);
+			setFieldOfView(theData.m_DeviceType==theDef.DEVICE_TYPE.PHONE? 28 : 32);
 			setLightBrightness(1.6f);
 		} else {
-			setFieldOfView((int)theData.m_DeviceType==(int)theDef.DEVICE_TYPE.PHONE? 14 : 16.2f);
+			setFieldOfView(theData.m_DeviceType==theDef.DEVICE_TYPE.PHONE? 14 : 16.2f);
 			setLightBrightness(1.2f);
 		}
 

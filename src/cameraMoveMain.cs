@@ -61,7 +61,6 @@ public class cameraMoveMain : MonoBehaviour
 	/// </summary>
 	public void setCameraViewPostion(CubeManager.CubeViewSituation view) {
 		Vector3 vec;
-		vec = new Vector3();
 		switch(view) {
 		case CubeManager.CubeViewSituation.Front:
 			vec = FRONT_POS;
@@ -111,66 +110,60 @@ public class cameraMoveMain : MonoBehaviour
 	/// </summary>
 	public void setCameraViewPuzzleCenterPostion(CubeManager.CubeViewSituation view, int QCountW, int QCountH, float centerXpos, float centerYpos) {
 		Vector3 vec;
-		vec = new Vector3();
-		float xPos = 0;
-		float yPos = 0;
-		
-		xPos = centerXpos;
-		yPos = centerYpos;
 		switch(view) {
 		case CubeManager.CubeViewSituation.Front:
 			vec = FRONT_POS;
 			
 			// On the front, back, top and bottom faces x is replaced by centerXpos; on the left
 			// and right faces it is added to z.
-			vec.x = xPos;
+			vec.x = centerXpos;
 			vec.x -= QCountW * (CubeManager.CUBE_SIZE/2); 
-			vec.y += yPos;
+			vec.y += centerYpos;
 			vec.y += QCountH * (CubeManager.CUBE_SIZE/2);
 			vec.z -= 3;
 			this.transform.position = vec;
 			break;
 		case CubeManager.CubeViewSituation.Back:
 			vec = BACK_POS;
-			vec.x = xPos;
+			vec.x = centerXpos;
 			vec.x += QCountW * (CubeManager.CUBE_SIZE/2);
-			vec.y += yPos;
+			vec.y += centerYpos;
 			vec.y += QCountH * (CubeManager.CUBE_SIZE/2);
 			vec.z += 3;
 			this.transform.position = vec;
 			break;
 		case CubeManager.CubeViewSituation.Left:
 			vec = LEFT_POS;
-			vec.z += xPos;
+			vec.z += centerXpos;
 			vec.z += QCountW * (CubeManager.CUBE_SIZE/2);
-			vec.y += yPos;
+			vec.y += centerYpos;
 			vec.y += QCountH * (CubeManager.CUBE_SIZE/2);
 			vec.x -= 3;
 			this.transform.position = vec;
 			break;
 		case CubeManager.CubeViewSituation.Right:
 			vec = RIGHT_POS;
-			vec.z += xPos;
+			vec.z += centerXpos;
 			vec.z -= QCountW * (CubeManager.CUBE_SIZE/2);
-			vec.y += yPos;
+			vec.y += centerYpos;
 			vec.y += QCountH * (CubeManager.CUBE_SIZE/2);
 			vec.x += 3;
 			this.transform.position = vec;
 			break;
 		case CubeManager.CubeViewSituation.Top:
 			vec = TOP_POS;
-			vec.x = xPos;
+			vec.x = centerXpos;
 			vec.x -= QCountW * (CubeManager.CUBE_SIZE/2);
-			vec.z += yPos;
+			vec.z += centerYpos;
 			vec.z += QCountH * (CubeManager.CUBE_SIZE/2);
 			vec.y += 3;
 			this.transform.position = vec;
 			break;
 		case CubeManager.CubeViewSituation.Bottom:
 			vec = BOTTOM_POS;
-			vec.x = xPos;
+			vec.x = centerXpos;
 			vec.x -= QCountW * (CubeManager.CUBE_SIZE/2);
-			vec.z += yPos;
+			vec.z += centerYpos;
 			// The bottom face flips the vertical offset on z, matching its downward view.
 			vec.z -= QCountH * (CubeManager.CUBE_SIZE/2); 
 			vec.y -= 3;

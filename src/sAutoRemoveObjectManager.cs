@@ -39,8 +39,7 @@ public class sAutoRemoveObjectManager : MonoBehaviour {
   }
 
   public void createHintShortage() {
-    GameObject tmpObj = obj_Hint_Shortage;
-    GameObject createObj = Instantiate(tmpObj) as GameObject;
+    GameObject createObj = Instantiate(obj_Hint_Shortage) as GameObject;
     createObj.transform.SetParent(tranNotice);
     createObj.transform.localPosition = new Vector3(0.0f, -800.0f, 0.0f);
     createObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -48,8 +47,7 @@ public class sAutoRemoveObjectManager : MonoBehaviour {
   }
 
   public void createHintNoneExist() {
-    GameObject tmpObj = obj_Hint_NoneExist;
-    GameObject createObj = Instantiate(tmpObj) as GameObject;
+    GameObject createObj = Instantiate(obj_Hint_NoneExist) as GameObject;
     createObj.transform.SetParent(tranNotice);
     createObj.transform.localPosition = new Vector3(0.0f, -800.0f, 0.0f);
     createObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -57,17 +55,15 @@ public class sAutoRemoveObjectManager : MonoBehaviour {
   }
 
   public void createSurfaceClearEffect(Vector3 pos) {
-    GameObject tmpObj = obJ_SurfaceClearPaticle;
-    GameObject createObj = Instantiate(tmpObj) as GameObject;
+    GameObject createObj = Instantiate(obJ_SurfaceClearPaticle) as GameObject;
     createObj.transform.SetParent(tranClearEffect);
-    createObj.transform.position = new Vector3(pos.x, pos.y, pos.z);
+    createObj.transform.position = pos;
     createObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
     Destroy(createObj, ACTIVE_TIME_CLEAREFFECT);
   }
 
   public void createMissText(Vector3 pos, CubeManager.CubeViewSituation curSurface) {
-    GameObject tmpObj = obj_MissText;
-    GameObject createObj = Instantiate(tmpObj) as GameObject;
+    GameObject createObj = Instantiate(obj_MissText) as GameObject;
     createObj.transform.SetParent(tranMisstext);
     switch (curSurface) {
       case CubeManager.CubeViewSituation.Front: {

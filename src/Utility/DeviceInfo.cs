@@ -21,11 +21,11 @@ public class DeviceInfo : MonoBehaviour {
 
     ///화면의 상대적 픽셀값의 너비 반환.
     public static int ScreenWidth () {
-        return (int) Screen.width;
+        return Screen.width;
     }
     ///화면의 상대적 픽셀값의 높이 반환.
     public static int ScreenHeight () {
-        return (int) Screen.height;
+        return Screen.height;
     }
 
     /// <summary>스크린 비율 체크</summary>

@@ -23,17 +23,16 @@ public class sceneManager
     public static void Set(scentType type, int worldNum =0 )
     {
         //현재 언어 확인.
-        bool ver = ((int)theData.gsOption_Language == 0) ? true : false;
+        bool isKorean = theData.gsOption_Language == theDef.LanguageType.Korean;
 
-        // Only language value 0 loads "03_Tutorial". Every other language value loads the English
-        // tutorial.
+        // Only Korean loads "03_Tutorial". Every other language loads the English tutorial.
         switch (type)
         {
             case scentType.Logo: SceneManager.LoadScene("00_TeamLogo"); break; 
             case scentType.Title: SceneManager.LoadScene("02_Title"); break;
 
             case scentType.Tutorial:
-                if ( ver )
+                if ( isKorean )
                     SceneManager.LoadScene("03_Tutorial"); 
                 else 
                     SceneManager.LoadScene("03_Tutorial_Eng");
@@ -47,8 +46,7 @@ public class sceneManager
             case scentType.ThemaSelect: 
                 // worldNum is zero-padded to four digits, so 12 loads "ThemaSelect0012" and the
                 // default 0 loads "ThemaSelect0000".
-                string str = "ThemaSelect{0:D4}";
-                SceneManager.LoadScene( string.Format(str, worldNum) );
+                SceneManager.LoadScene( string.Format("ThemaSelect{0:D4}", worldNum) );
                 break;
 
             case scentType.DailyPuzzle: SceneManager.LoadScene("09_DailyPuzzle"); break;
