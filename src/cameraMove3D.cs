@@ -37,20 +37,20 @@ public class cameraMove3D : MonoBehaviour {
 	/// 15, 2.8 above 10, 2.0 above 5, otherwise 1.
 	/// </summary>
 	public void setCameraViewPostion(CubeManager.CubeViewSituation view, float movePos) {
-		// volX is the largest cube edge, truncated to int; a 12 x 4 x 7 cube gives 12 and uses the
-		// band above 10.
-		int volX = (int)Mathf.Max(CubeManager.getCubeLength().x, CubeManager.getCubeLength().y);
-		volX = (int)Mathf.Max(volX, CubeManager.getCubeLength().z);
+		// maxLength is the largest cube edge, truncated to int; a 12 x 4 x 7 cube gives 12 and uses
+		// the band above 10.
+		int maxLength = (int)Mathf.Max(CubeManager.getCubeLength().x, CubeManager.getCubeLength().y);
+		maxLength = (int)Mathf.Max(maxLength, CubeManager.getCubeLength().z);
 		
 		// Tablets get a wider field of view than phones in each band; the smallest band also gets
 		// a dimmer light.
-		if(volX>15) {
+		if(maxLength>15) {
 			setFieldOfView(theData.m_DeviceType==theDef.DEVICE_TYPE.PHONE? 52 : 58.5f);
 			setLightBrightness(1.6f);
-		} else if(volX>10) {
+		} else if(maxLength>10) {
 			setFieldOfView(theData.m_DeviceType==theDef.DEVICE_TYPE.PHONE? 40 : 45.7f);
 			setLightBrightness(1.6f);
-		} else if(volX>5) {
+		} else if(maxLength>5) {
 			setFieldOfView(theData.m_DeviceType==theDef.DEVICE_TYPE.PHONE? 28 : 32);
 			setLightBrightness(1.6f);
 		} else {
@@ -60,15 +60,15 @@ public class cameraMove3D : MonoBehaviour {
 
 		switch(view) {
 		case CubeManager.CubeViewSituation.Front:
-			if(volX>15) {
+			if(maxLength>15) {
 				// Each side uses the same offsets, rotated 90 degrees per face, at a distance of
 				// 1521 on that face's axis.
 				this.transform.localPosition = new Vector3(-400, 243 + movePos*3.3f,  -1521);
 				this.transform.localRotation = Quaternion.Euler (27.50f, 15.40f, 1.49f);
-			} else if(volX>10) {
+			} else if(maxLength>10) {
 				this.transform.localPosition = new Vector3(-406, 369 + movePos*2.8f,  -1521);
 				this.transform.localRotation = Quaternion.Euler (27.50f, 15.40f, 1.49f);
-			} else if(volX>5) {
+			} else if(maxLength>5) {
 				this.transform.localPosition = new Vector3(-418, 400.8f + movePos*2.0f,  -1521);
 				this.transform.localRotation = Quaternion.Euler (24.1f, 15.7f, 1.6f);
 			} else {
@@ -77,13 +77,13 @@ public class cameraMove3D : MonoBehaviour {
 			}
 			break;
 		case CubeManager.CubeViewSituation.Back:
-			if(volX>15) {
+			if(maxLength>15) {
 				this.transform.localPosition = new Vector3(400, 243 + movePos*3.3f,  1521);
 				this.transform.localRotation = Quaternion.Euler (27.50f, -164.60f, 1.49f);	
-			} else if(volX>10) {
+			} else if(maxLength>10) {
 				this.transform.localPosition = new Vector3(406, 369 + movePos*2.8f, 1521);
 				this.transform.localRotation = Quaternion.Euler (27.50f, -164.60f, 1.49f);	
-			} else if(volX>5) {
+			} else if(maxLength>5) {
 				this.transform.localPosition = new Vector3(418, 400.8f + movePos*2.0f, 1521);
 				this.transform.localRotation = Quaternion.Euler (24.10f, -164.3f, 1.60f);	
 			} else {
@@ -92,13 +92,13 @@ public class cameraMove3D : MonoBehaviour {
 			}
 			break;
 		case CubeManager.CubeViewSituation.Left:
-			if(volX>15) {
+			if(maxLength>15) {
 				this.transform.localPosition = new Vector3(-1521, 243 + movePos*3.3f, 400);
 				this.transform.localRotation = Quaternion.Euler (27.50f, 105.40f, 1.49f);	
-			} else if(volX>10) {
+			} else if(maxLength>10) {
 				this.transform.localPosition = new Vector3(-1521, 369 + movePos*2.8f, 406);
 				this.transform.localRotation = Quaternion.Euler(27.50f, 105.40f, 1.49f);	
-			} else if(volX>5) {
+			} else if(maxLength>5) {
 				this.transform.localPosition = new Vector3(-1521, 400.8f + movePos*2.0f, 418);
 				this.transform.localRotation = Quaternion.Euler (24.10f, 105.7f, 1.6f);	
 			} else {
@@ -107,13 +107,13 @@ public class cameraMove3D : MonoBehaviour {
 			}
 			break;
 		case CubeManager.CubeViewSituation.Right:
-			if(volX>15) {
+			if(maxLength>15) {
 				this.transform.localPosition = new Vector3(1521, 243 + movePos*3.3f, -400);
 				this.transform.localRotation = Quaternion.Euler (27.50f, -74.60f, 1.49f);
-			} else if(volX>10) {
+			} else if(maxLength>10) {
 				this.transform.localPosition = new Vector3(1521, 369 + movePos*2.8f, -406);
 				this.transform.localRotation = Quaternion.Euler(27.50f, -74.60f, 1.49f);
-			} else if(volX>5) {
+			} else if(maxLength>5) {
 				this.transform.localPosition = new Vector3(1521, 400.8f + movePos*2.0f, -418);
 				this.transform.localRotation = Quaternion.Euler (24.1f, -74.3f, 1.6f);
 			} else {
@@ -122,13 +122,13 @@ public class cameraMove3D : MonoBehaviour {
 			}
 			break;
 		case CubeManager.CubeViewSituation.Top:
-			if(volX>15) {
+			if(maxLength>15) {
 				this.transform.localPosition = new Vector3(-400, 1521, 243 + movePos*3.3f);
 				this.transform.localRotation = Quaternion.Euler (58.8f, 153.1f, 150.6f);
-			} else if(volX>10) {
+			} else if(maxLength>10) {
 				this.transform.localPosition = new Vector3(-406, 1521,   369 + movePos*2.8f);
 				this.transform.localRotation = Quaternion.Euler(58.8f, 153.1f, 150.6f);
-			} else if(volX>5) {
+			} else if(maxLength>5) {
 				this.transform.localPosition = new Vector3(-418, 1521, 403 + movePos*2.0f );
 				this.transform.localRotation = Quaternion.Euler(61.43f, 148.9f, 147.1f);
 			} else {
@@ -137,15 +137,15 @@ public class cameraMove3D : MonoBehaviour {
 			}
 			break;
 		case CubeManager.CubeViewSituation.Bottom:
-			if(volX>15) {
+			if(maxLength>15) {
 				// The bottom view mirrors the top: y and the z offset are negated, and movePos
 				// moves the camera further down.
 				this.transform.localPosition = new Vector3(-400, -1521,   -243 - movePos*3.3f);
 				this.transform.localRotation = Quaternion.Euler (-58.80f, 26.90f, -29.40f);
-			} else if(volX>10) {
+			} else if(maxLength>10) {
 				this.transform.localPosition = new Vector3(-406, -1521,  -369 - movePos*2.8f );
 				this.transform.localRotation = Quaternion.Euler(-58.80f, 26.90f, -29.40f);
-			} else if(volX>5) {
+			} else if(maxLength>5) {
 				this.transform.localPosition = new Vector3(-418, -1521, -403 - movePos*2.0f );
 				this.transform.localRotation = Quaternion.Euler(-61.43f, 31.1f, -32.9f);
 			} else {

@@ -418,12 +418,12 @@ public class sDailyQuestManager : MonoBehaviour
         // holds 5, and slot 3 waits five minutes. A value of -1 puts the limit a minute in the
         // past, so slots 2, 4, 6, 8 and 10 are ready at once.
         int[] nWaitTimeArray		= { -1, -1, 5, -1, 5, -1, 5, -1, 5, -1 };
-        int nDailyQuestCurList		= theData.m_RewardEvent.nCurList - 1;
+        int nWaitTimeIndex		= theData.m_RewardEvent.nCurList - 1;
         
-        if (nDailyQuestCurList > nWaitTimeArray.Length)
-            nDailyQuestCurList = 0;
+        if (nWaitTimeIndex > nWaitTimeArray.Length)
+            nWaitTimeIndex = 0;
 
-        theData.m_RewardEvent.LimitTime = Utility.SystemDateTime.addMinutes(Utility.SystemDateTime.getNowTime(), nWaitTimeArray[nDailyQuestCurList]);
+        theData.m_RewardEvent.LimitTime = Utility.SystemDateTime.addMinutes(Utility.SystemDateTime.getNowTime(), nWaitTimeArray[nWaitTimeIndex]);
     }
 
     private void drawWaitTime(System.TimeSpan drawTime, int listNum)

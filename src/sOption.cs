@@ -158,8 +158,8 @@ public class sOption : MonoBehaviour
 		theData.save_n_increase_DailyQuest (true, false, false, false, true, false, 0);
 		// Only the theme select scene shows the daily quest marker, so only there is it refreshed.
 		if (theData.gsAppState == theDef.AppState.ThemeSelect) {
-			bool isSave = objMainCamera.GetComponent<sDailyQuestManager> ().setDailyQuest ();
-			objMainCamera.GetComponent<sDailyQuestManager> ().setDrawDailySignal (isSave);
+			bool isSignalShow = objMainCamera.GetComponent<sDailyQuestManager> ().setDailyQuest ();
+			objMainCamera.GetComponent<sDailyQuestManager> ().setDrawDailySignal (isSignalShow);
 		}
 	}
 	

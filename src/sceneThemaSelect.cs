@@ -743,22 +743,22 @@ public class sceneThemaSelect : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves (world, thema) to the next theme, with 10 themes per world. Example: (1,9) → revision
+    /// Moves (world, thema) to the next theme, with 10 themes per world. Example: (1,9) → serial
     /// 9, +1 = 10 → (1,10). (1,10) → 11 → (2,1).
     /// </summary>
     private void setIncreaseOpenThemaNumber(ref int world, ref int thema)
     {
-        int themaRevision = ((world - 1) * 10) + thema;
+        int themaSerial = ((world - 1) * 10) + thema;
 
-        if ((themaRevision + 1) % 10 == 0)
+        if ((themaSerial + 1) % 10 == 0)
         {
-            world = (themaRevision + 1) / 10;
+            world = (themaSerial + 1) / 10;
             thema = 10;
         }
         else
         {
-            world = (themaRevision + 1) / 10 + 1;
-            thema = (themaRevision + 1) % 10;
+            world = (themaSerial + 1) / 10 + 1;
+            thema = (themaSerial + 1) % 10;
         }
     }
 

@@ -213,10 +213,10 @@ public class sceneWorldSelect : MonoBehaviour
 		string strPath = "World{0:D2}";
 		objUIRoot.transform.Find("main UI/Panel-World/Anchor/Grid/" + string.Format(strPath, worldNum)).GetComponent<UIToggle>().startsActive = true;
 
-		float nCellWidth = objUIRoot.transform.Find("main UI/Panel-World/Anchor/Grid").GetComponent<UIGrid>().cellWidth;
+		float fCellWidth = objUIRoot.transform.Find("main UI/Panel-World/Anchor/Grid").GetComponent<UIGrid>().cellWidth;
 		// Scrolls the grid so the chosen world is in view. For example, world 3 with a cellWidth
 		// of 200 gives x = -400.
-		objUIRoot.transform.Find("main UI/Panel-World/Anchor").transform.localPosition = new Vector3(-((worldNum - 1) * nCellWidth), 133.0f, 406.0f);
+		objUIRoot.transform.Find("main UI/Panel-World/Anchor").transform.localPosition = new Vector3(-((worldNum - 1) * fCellWidth), 133.0f, 406.0f);
 
 		setSituation_ThemaClear_in_World(worldNum);
 	}

@@ -15,24 +15,24 @@ public class drawNumber {
         // Size of the first group before any comma: for 1234567 with commaPos 3, 7 % 3 = 1 gives
         // "1,234,567". An exact multiple such as 123456 gives 0, which is reset to commaPos so the
         // result is "123,456" with no leading comma.
-        int strLen = totStr.Length % commaPos; // % = 나머지.
+        int leftDigits = totStr.Length % commaPos; // % = 나머지.
 
         // 나머지가 없다에 숫자가 commaPos의 수만큼 나눠서 떨어진다는 소리.
-        // 3자리수에서 숫자가 딱 맞아 떨어지면(strLen=0)
+        // 3자리수에서 숫자가 딱 맞아 떨어지면(leftDigits=0)
         // 3(commaPos)으로 처리.
-        if( strLen == 0 ) strLen = commaPos; 
+        if( leftDigits == 0 ) leftDigits = commaPos; 
 
         for (int index = 0; index < totStr.Length; index++)
         {
             resultString += totStr[index].ToString();
-            strLen -= 1; //몇 자리가 남았는지 체크
+            leftDigits -= 1; //몇 자리가 남았는지 체크
 
             //남은 자리가 0이고 마지막 글자가 아니면 ,를 해줘. 아님 안해줘.
-            if ((strLen == 0) && (index < totStr.Length - 1)) 
+            if ((leftDigits == 0) && (index < totStr.Length - 1)) 
             {
                 // Never added after the last digit, so the string never ends in a comma.
                 resultString += ",";
-                strLen = commaPos;
+                leftDigits = commaPos;
             }
             
         }
@@ -45,7 +45,7 @@ public class drawNumber {
     /// </summary>
     public static string changeDrawTimeStyle(float time )
     {
-        var resultStr = "{0:D2}:{1:D2}:{2:D2}"; // 00:00:00 => < HH:mm:ss >
+        var formatStr = "{0:D2}:{1:D2}:{2:D2}"; // 00:00:00 => < HH:mm:ss >
         int hour = 0;
         int min = 0;
         int sec = 0;
@@ -70,7 +70,7 @@ public class drawNumber {
 
         sec = (int) time;
 
-        return string.Format(resultStr, hour, min, sec);
+        return string.Format(formatStr, hour, min, sec);
     }
 
     /// <summary>
@@ -79,8 +79,8 @@ public class drawNumber {
     /// </summary>
     public static string changeDrawTimeStyle2(float time)
     {
-        var resultStr = "{0:D2}:{1:D2}.[sup]{2:D2}[/sup]"; // 00:00.00 => < mm:ss.xx >
-        var resultStr2 = "{0:D2}:{1:D2}:{2:D2}.[sup]{3:D2}[/sup]"; // 00:00:00.00 => < HH:mm:ss.xx >
+        var formatStr = "{0:D2}:{1:D2}.[sup]{2:D2}[/sup]"; // 00:00.00 => < mm:ss.xx >
+        var formatStrHour = "{0:D2}:{1:D2}:{2:D2}.[sup]{3:D2}[/sup]"; // 00:00:00.00 => < HH:mm:ss.xx >
         float tempTime = time;
         int hour = 0;
         int min = 0;
@@ -111,12 +111,11 @@ public class drawNumber {
         if ( time > 3600 )
         {
             //한시간 이상이면,
-            resultStr = resultStr2;
-            return string.Format(resultStr, hour, min, sec, msec);
+            return string.Format(formatStrHour, hour, min, sec, msec);
         }
         else
         {
-            return string.Format(resultStr, min, sec, msec);
+            return string.Format(formatStr, min, sec, msec);
         }
     }
 }
