@@ -233,7 +233,7 @@ public class sceneThemaSelect : MonoBehaviour
             objUIRoot.transform.Find("main UI/PuzzleOpenBtn/ThemaOpenBtn/Animation/Btn-Bg/Unlock-Box/Label").GetComponent<UILabel>().text       = "Click the ''OPEN'' button to open the theme.";
             objUIRoot.transform.Find("main UI/PuzzleOpenBtn/ThemaOpenBtn/Animation/Btn-Bg/Label").GetComponent<UILabel>().text       = "OPEN";
             objUIRoot.transform.Find("main UI/PuzzleOpenBtn/BuyTheamBtn/Animation/Btn-Bg/Unlock-Box/Label").GetComponent<UILabel>().text       = "Theme + 10 Puzzles Open";
-            objUIRoot.transform.Find("main UI/PuzzleOpenBtn/BuyTheamBtn/Animation/Btn-Bg/Label_Price").GetComponent<UILabel>().text       = "$0.99(USD)";
+            objUIRoot.transform.Find("main UI/PuzzleOpenBtn/BuyTheamBtn/Animation/Btn-Bg/Label_Price").GetComponent<UILabel>().text       = strTHEMA_PRICE_Eng;
             objUIRoot.transform.Find("main UI/PuzzleOpenBtn/BuyTheamBtn/Animation/Btn-Bg/Label").GetComponent<UILabel>().text       = "Purchase";
 
             objUIRoot.transform.Find("main UI/PuzzleNotDev/OpenExpected/Label").GetComponent<UILabel>().text                           = "Update scheduled";
