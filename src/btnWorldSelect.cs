@@ -26,19 +26,16 @@ public class btnWorldSelect : MonoBehaviour {
 
 	// Instance
 	public void OnButtonShop() {		
-		Transform trans = this.objUIRoot.transform.Find("main UI/Shop");
-		(trans.gameObject).SetActive(true);
+		this.objUIRoot.transform.Find("main UI/Shop").gameObject.SetActive(true);
 
 		// The shop is activated before updateUI, so the refresh runs on a visible panel.
 		this.objMainCamera.GetComponent<sShop>().updateUI();
 
-		Transform trans2 = this.objUIRoot.transform.Find("main UI/Shop/Anchor/Sprite/4.Buy-AdDelete");
-		(trans2.gameObject).SetActive(theData.m_isNoAds ? false : true);
+		this.objUIRoot.transform.Find("main UI/Shop/Anchor/Sprite/4.Buy-AdDelete").gameObject.SetActive(theData.m_isNoAds ? false : true);
 	}
 	public void OnButtonExit() {
 		Debug.LogWarning("in OnButtonExit");
-		Transform trans = this.objUIRoot.transform.Find("main UI/ExitWindow");
-		(trans.gameObject).SetActive(true);
+		this.objUIRoot.transform.Find("main UI/ExitWindow").gameObject.SetActive(true);
 		
 	}
 	public void OnButtonBack() {
